@@ -1,0 +1,10 @@
+namespace Dorrimex.Maui.ViewModels
+{
+    public class SettingsViewModel : BaseViewModel
+    {
+        public SettingsViewModel()
+        {
+            Title = Resources.Strings.AppResources.Settings;
+        }
+    }
+}
