@@ -39,7 +39,7 @@ namespace Dorrimex.Maui
                 HttpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
             }
 
-            NorroLorClient = new NorroLor.NorroLorClient(GetUri(local), HttpClient);
+            NorroLorClient = new NorroLor.NorroLorClient(Environment.GetEnvironmentVariable("API_BASE_URL") ?? GetUri(local), HttpClient);
 
             return true;
         }

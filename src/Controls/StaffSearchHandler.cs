@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Maui.Controls;
 using Dorrimex.Maui.ViewModels;
 using NorroLor;
-using Dorrimex.Maui.Views;
 
 namespace Dorrimex.Maui.Controls;
     /// <summary>

@@ -131,7 +131,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             try
             {
-                AppointmentStatus = JsonFileService.LoadAppointmentStatus().Where(p => p.Culture == AppResources.CultureApp).OrderBy(p => p.Name).ToList();
+                AppointmentStatus = JsonFileService.LoadAppointmentStatus(false).Where(p => p.Culture == AppResources.CultureApp).OrderBy(p => p.Name).ToList();
                 OnPropertyChanged(nameof(AppointmentStatus));
                 return true;
             }

@@ -16,7 +16,7 @@ public class ChangePasswordViewModel : BaseViewModel
     {
         try
         {
-            var password = UserHelper.GenerateHash(newPassword, "<PASSWORD_HASH_SALT>");
+            var password = UserHelper.GenerateHash(newPassword, "<PASSWORD_SALT>");
             var staff = await WebApiService.Client.GetStaffAsync(AuthenticationService.AuthenticatedUser.Oid);
             staff.Password = password;
             staff.Operation = 1;

@@ -16,7 +16,7 @@ namespace Dorrimex.Maui.ViewModels
     {
         public Company Company { get; set; }
 
-        public Location Location { get; set; }
+        public NorroLor.Location Location { get; set; }
 
         public CompanyViewModel()
         {
@@ -38,7 +38,7 @@ namespace Dorrimex.Maui.ViewModels
             }
         }
 
-        public static async Task<Location> GetLocationData()
+        public static async Task<NorroLor.Location> GetLocationData()
         {
             try
             {
@@ -75,7 +75,7 @@ namespace Dorrimex.Maui.ViewModels
             try
             {
                 await NotificationService.Notification(NotificationEnum.SuscriptionCloseAccount, AuthenticationService.AuthenticatedUser.Email,
-                   AuthenticationService.AuthenticatedUser.Country.GetValueOrDefault(), "CloseAccount", String.Empty, String.Empty);
+                   AuthenticationService.AuthenticatedUser.Country.GetValueOrDefault(), "CloseAccount", String.Empty, String.Empty, null);
 
                 // Status -1 marks the account closed; the subscription navigation is cleared so it
                 // is not sent with the update.
@@ -96,7 +96,7 @@ namespace Dorrimex.Maui.ViewModels
             }
         }
 
-        public static async Task<bool> UpdateLocation(Location location)
+        public static async Task<bool> UpdateLocation(NorroLor.Location location)
         {
             try
             {

@@ -1,5 +1,4 @@
 using NorroLor;
-using Dorrimex.Maui.Services;
 using Dorrimex.Maui.Resources.Strings;
 
 namespace Dorrimex.Maui.ViewModels

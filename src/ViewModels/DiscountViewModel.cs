@@ -1,6 +1,5 @@
 using NorroLor;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
 
 namespace Dorrimex.Maui.ViewModels
 {

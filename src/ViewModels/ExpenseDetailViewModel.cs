@@ -2,7 +2,6 @@ using NorroLor;
 using DorleVo.Data.Enums;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
 using System;
 
 namespace Dorrimex.Maui.ViewModels

@@ -1,7 +1,6 @@
 using NorroLor;
 using Dorrimex.Maui.Models;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
 
 namespace Dorrimex.Maui.ViewModels
 {

@@ -1,7 +1,5 @@
 using NorroLor;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Services;
-using Dorrimex.Maui.Views;
 
 namespace Dorrimex.Maui.ViewModels;
 /// <summary>

@@ -1,7 +1,6 @@
 using NorroLor;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Models;
-using Dorrimex.Maui.Services;
 
 namespace Dorrimex.Maui.ViewModels;
 public class FormOfPaymentSummaryViewModel : BaseViewModel

@@ -1,6 +1,5 @@
 using NorroLor;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Services;
 
 namespace Dorrimex.Maui.ViewModels;
 public class FormOfPaymentViewModel : BaseViewModel

@@ -63,7 +63,7 @@ namespace Dorrimex.Maui.ViewModels
                    Email = email.Trim().Replace(" ", ""),
                    Name = name,
                    CompanyName = company,
-                   Password = UserHelper.GenerateHash(password, "<PASSWORD_HASH_SALT>"),
+                   Password = UserHelper.GenerateHash(password, "<PASSWORD_SALT>"),
                    Culture = AppResources.CultureApp,
                    Country = 226,
                    App = (int)DorrimexApp.Business,

@@ -1,5 +1,4 @@
 using NorroLor;
-using Dorrimex.Maui.Services;
 
 namespace Dorrimex.Maui.ViewModels;
 public class NoteDetailViewModel : BaseViewModel, IQueryAttributable

@@ -92,7 +92,7 @@ namespace Dorrimex.Maui.ViewModels
                 staff.IsActive = true;
                 await WebApiService.Client.PostStaffAsync(staff);
                 //Correo de notificación
-                await NotificationService.Notification(DorleVo.Data.Enums.NotificationEnum.App, Staff.Email, 0, Helpers.UserHelper.Base64Encode(passwordPlainText));
+                await NotificationService.Notification(DorleVo.Data.Enums.NotificationEnum.App, Staff.Email, 0, Helpers.UserHelper.Base64Encode(passwordPlainText), "", "", null);
                 await AuthenticationService.Audit(Resources.Strings.AppResources.Staff, (int)DorleVo.Data.Enums.AuditTypeEnum.Insert, staff.Oid);
                 return true;
             }

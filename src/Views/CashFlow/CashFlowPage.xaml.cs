@@ -149,9 +149,9 @@ public partial class CashFlowPage : ContentPage
 			double? expense = 0;
 			if ((BindingContext as CashFlowViewModel).CashFlows != null && (BindingContext as CashFlowViewModel).CashFlows.Any())
 			{
-				// Only entries whose type code is 1 count as expenses. The total shown is the
+				// Only entries whose type code is 3 count as expenses. The total shown is the
 				// negated expense sum, and a null Value makes the nullable sum null.
-				foreach (var item in (BindingContext as CashFlowViewModel).CashFlows.Where((p) => p.CashFlowTypeNavigation.Code == 1))
+				foreach (var item in (BindingContext as CashFlowViewModel).CashFlows.Where((p) => p.CashFlowTypeNavigation.Code == 3))
 				{
 					expense += item.Value;
 				}

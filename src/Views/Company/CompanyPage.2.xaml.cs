@@ -1,4 +1,3 @@
-using Dorrimex.Maui.Models.Company;
 using Syncfusion.Maui.Core;
 using Syncfusion.Maui.TabView;
 
@@ -6,20 +5,6 @@ namespace Dorrimex.Maui.Views.Company;
 
 public partial class CompanyPage : ContentPage
 {
-    #region Constructor
-    /// <summary>
-    /// Initializes a new instance of the <see cref="CompanyPage"/> class.
-    /// </summary>
-    public CompanyPage()
-    {
-        // Builds the XAML tree, which also creates the CompanyViewModel binding context and wires
-        // every CheckBoxClose*_StateChanged handler, so named controls are only usable after this
-        // call.
-        InitializeComponent();
-    }
-
-    #endregion
-
     #region Interactions
 
     #region CheckBox

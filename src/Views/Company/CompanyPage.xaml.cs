@@ -136,8 +136,8 @@ public partial class CompanyPage : ContentPage
                             // The picker's time goes onto today's date with a zero offset. For
                             // example, 09:30 becomes today at 09:30:00 +00:00. Seconds come from
                             // the picker as well.
-                            viewModel.Location.StartSunday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartSunday.Time.Hours, TimePickerStartSunday.Time.Minutes, TimePickerStartSunday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndSunday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndSunday.Time.Hours, TimePickerEndSunday.Time.Minutes, TimePickerEndSunday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartSunday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartSunday.Time.Value.Hours, TimePickerStartSunday.Time.Value.Minutes, TimePickerStartSunday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndSunday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndSunday.Time.Value.Hours, TimePickerEndSunday.Time.Value.Minutes, TimePickerEndSunday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Monday
@@ -149,8 +149,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartMonday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartMonday.Time.Hours, TimePickerStartMonday.Time.Minutes, TimePickerStartMonday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndMonday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndMonday.Time.Hours, TimePickerEndMonday.Time.Minutes, TimePickerEndMonday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartMonday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartMonday.Time.Value.Hours, TimePickerStartMonday.Time.Value.Minutes, TimePickerStartMonday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndMonday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndMonday.Time.Value.Hours, TimePickerEndMonday.Time.Value.Minutes, TimePickerEndMonday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Tuesday
@@ -162,8 +162,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartTuesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartTuesday.Time.Hours, TimePickerStartTuesday.Time.Minutes, TimePickerStartTuesday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndTuesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndTuesday.Time.Hours, TimePickerEndTuesday.Time.Minutes, TimePickerEndTuesday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartTuesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartTuesday.Time.Value.Hours, TimePickerStartTuesday.Time.Value.Minutes, TimePickerStartTuesday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndTuesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndTuesday.Time.Value.Hours, TimePickerEndTuesday.Time.Value.Minutes, TimePickerEndTuesday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Wednesday
@@ -175,8 +175,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartWednesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartWednesday.Time.Hours, TimePickerStartWednesday.Time.Minutes, TimePickerStartWednesday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndWednesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndWednesday.Time.Hours, TimePickerEndWednesday.Time.Minutes, TimePickerEndWednesday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartWednesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartWednesday.Time.Value.Hours, TimePickerStartWednesday.Time.Value.Minutes, TimePickerStartWednesday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndWednesday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndWednesday.Time.Value.Hours, TimePickerEndWednesday.Time.Value.Minutes, TimePickerEndWednesday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Thursday
@@ -188,8 +188,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartThursday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartThursday.Time.Hours, TimePickerStartThursday.Time.Minutes, TimePickerStartThursday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndThursday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndThursday.Time.Hours, TimePickerEndThursday.Time.Minutes, TimePickerEndThursday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartThursday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartThursday.Time.Value.Hours, TimePickerStartThursday.Time.Value.Minutes, TimePickerStartThursday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndThursday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndThursday.Time.Value.Hours, TimePickerEndThursday.Time.Value.Minutes, TimePickerEndThursday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Friday
@@ -201,8 +201,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartFriday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartFriday.Time.Hours, TimePickerStartFriday.Time.Minutes, TimePickerStartFriday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndFriday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndFriday.Time.Hours, TimePickerEndFriday.Time.Minutes, TimePickerEndFriday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartFriday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartFriday.Time.Value.Hours, TimePickerStartFriday.Time.Value.Minutes, TimePickerStartFriday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndFriday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndFriday.Time.Value.Hours, TimePickerEndFriday.Time.Value.Minutes, TimePickerEndFriday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // Saturday
@@ -214,8 +214,8 @@ public partial class CompanyPage : ContentPage
                         }
                         else
                         {
-                            viewModel.Location.StartSaturday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartSaturday.Time.Hours, TimePickerStartSaturday.Time.Minutes, TimePickerStartSaturday.Time.Seconds, new TimeSpan());
-                            viewModel.Location.EndSaturday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndSaturday.Time.Hours, TimePickerEndSaturday.Time.Minutes, TimePickerEndSaturday.Time.Seconds, new TimeSpan());
+                            viewModel.Location.StartSaturday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerStartSaturday.Time.Value.Hours, TimePickerStartSaturday.Time.Value.Minutes, TimePickerStartSaturday.Time.Value.Seconds, new TimeSpan());
+                            viewModel.Location.EndSaturday = new DateTimeOffset(now.Year, now.Month, now.Day, TimePickerEndSaturday.Time.Value.Hours, TimePickerEndSaturday.Time.Value.Minutes, TimePickerEndSaturday.Time.Value.Seconds, new TimeSpan());
                         }
 
                         // The busy indicator is stopped before the alert so the spinner is gone

@@ -5,10 +5,8 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 using Dorrimex.Maui.Converters;
-using Dorrimex.Maui.Utils;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.Maui.Core;
-using CRMLite.Maui.ViewModels;
 using Syncfusion.Maui.Inputs;
 using Syncfusion.Maui.TabView;
 
@@ -53,28 +51,9 @@ public partial class CustomerDetailPage : ContentPage
         _viewModel = viewModel;
 
         BindingContext = _viewModel;
-        
-        // The page starts in the busy state so the indicator runs while OnAppearing loads the
-        // customer.
-        _viewModel.IsBusy = true;    
     }
 
     
-    protected async override void OnAppearing()
-    {
-        base.OnAppearing();
-
-        // add the action to a Command object
-        ImageButtonSave = new Command(() => ToolbarItemSave_Clicked(this, EventArgs.Empty));
-        // Both commands are rebuilt on every appearance and point at the toolbar handlers, so the
-        // toolbar and these commands share one save and delete path.
-        ImageButtonDelete = new Command(() => ToolbarItemDelete_Clicked(this, EventArgs.Empty));
-
-        // Loading runs on every appearance, so returning from a pet or note page reloads the
-        // record and its lists.
-        await _viewModel.LoadData();
-    }
-
     protected override void OnDisappearing()
     {
         base.OnDisappearing();
@@ -84,170 +63,6 @@ public partial class CustomerDetailPage : ContentPage
 
     #region Event
     
-
-    private async void ComboBoxMessageType_SelectionChanged(object sender, Syncfusion.Maui.Inputs.SelectionChangedEventArgs args)
-    {   
-        SfComboBox comboBox = sender as SfComboBox;
-
-        _viewModel.MessageType = (NorroLor.MessageType)comboBox.SelectedItem;
-
-    }
-
-    private async void ImageButtonNewPet_Clicked(object sender, EventArgs e)
-    {
-
-        var viewPetDetailPage = AppContainer.Resolve<PetDetailPage>();
-
-        var viewModel = AppContainer.Resolve<PetDetailViewModel>();
-
-        viewModel.CustomerId = _viewModel.Customer.Id;
-
-        viewModel.Context = _viewModel.Context;
-
-        // A new pet starts with an empty name rather than null and the owner already set, so the
-        // detail page needs only the user's input.
-        viewModel.Pet = new NorroLor.Pet();
-        viewModel.Pet.CustomerId = _viewModel.Customer.Id;
-        viewModel.Pet.SpeciesId = 1;
-        viewModel.Pet.Name = "";
-
-        viewPetDetailPage.BindingContext = viewModel;
-
-        await Shell.Current.Navigation.PushAsync(viewPetDetailPage, animated: true);
-
-    }
-
-    private async void CollectionViewPets_SelectionChanged(object sender, Microsoft.Maui.Controls.SelectionChangedEventArgs e)
-    {
-        try
-        {
-            var collectionView = (CollectionView)sender;
-
-            NorroLor.Pet pet = (NorroLor.Pet)collectionView.SelectedItem;
-
-            if (pet == null)
-                return;
-
-            var viewPetDetailPage = AppContainer.Resolve<PetDetailPage>();
-
-            var viewModel = AppContainer.Resolve<PetDetailViewModel>();
-
-            // The owner id comes from the tapped pet, while a new pet takes it from the shown
-            // customer.
-            viewModel.CustomerId = pet.CustomerId;
-
-            viewModel.Context = _viewModel.Context;
-
-            viewModel.Pet = pet;
-
-
-            viewPetDetailPage.BindingContext = viewModel;
-
-            // Clearing the selection lets the same pet be tapped again. It raises SelectionChanged
-            // a second time with a null item, which the null check above turns into a no-op.
-            collectionView.SelectedItem = null;
-
-            await Shell.Current.Navigation.PushAsync(viewPetDetailPage, animated: true);
-
-        }
-
-        catch (Exception ex)
-        {
-            DorleVoTools.LogThis(ex);
-        }
-
-    }
-    
-    void ToolbarItemSave_Clicked(object? sender, EventArgs e)
-    {
-        // The page returns to the previous one straight after the save is started.
-        _viewModel.SaveCustomer();
-
-        Shell.Current.Navigation.PopAsync();
-    }
-
-    async void ToolbarItemDelete_Clicked(object? sender, EventArgs e)
-    {
-
-        // With confirmation on, only the Confirmed answer deletes. Aborted, or dismissing the
-        // sheet, leaves the customer untouched.
-        if (_viewModel.BusinessSettings.ConfirmOnDelete)
-        {
-            string result = await Shell.Current.DisplayActionSheet("Sicuro di Voler Cancellare Il Cliente " + _viewModel.Customer.Name + "?", _viewModel.Aborted, _viewModel.Confirmed);
-
-            if (result == _viewModel.Confirmed)
-            {
-
-                _viewModel.DeleteCustomer();
-                // This goes back to the root page rather than one level up.
-                await Shell.Current.Navigation.PopToRootAsync();
-            }
-        }
-        else
-        {
-
-            _viewModel.DeleteCustomer();
-            await Shell.Current.Navigation.PopToRootAsync();
-        }
-
-
-    }
-
-    async void CollectionViewNote_SelectionChanged(object? sender, Microsoft.Maui.Controls.SelectionChangedEventArgs e)
-    {
-        var collectionView = (CollectionView)sender;
-
-        NorroLor.CustomerNote note = (NorroLor.CustomerNote)collectionView.SelectedItem;
-
-        if (note == null)
-            return;
-
-        var viewNoteDetailPage = AppContainer.Resolve<CustomerNoteDetailPage>();
-
-        var viewModel = AppContainer.Resolve<CustomerNoteDetailViewModel>();
-
-        viewModel.Note = note;
-
-        viewModel.Customer = _viewModel.Customer;
-
-        viewModel.Context = _viewModel.Context;
-
-        viewNoteDetailPage.BindingContext = viewModel;
-
-        // Clearing the selection lets the same note be opened again. The re-entry with a null item
-        // is caught by the null check above.
-        collectionView.SelectedItem = null;
-
-        await Shell.Current.Navigation.PushAsync(viewNoteDetailPage, animated: true);
-
-
-    }
-
-
-
-    async void ImageButtonNewNote_Clicked(object? sender, EventArgs e)
-    {
-
-        var viewNoteDetailPage = AppContainer.Resolve<CustomerNoteDetailPage>();
-
-        var viewModel = AppContainer.Resolve<CustomerNoteDetailViewModel>();
-
-        viewModel.Customer = _viewModel.Customer;
-
-        viewModel.Context = _viewModel.Context;
-
-        viewModel.Note = new NorroLor.CustomerNote();
-        viewModel.Note.Description = "";
-        viewModel.Note.CustomerId = _viewModel.Customer.Id;
-        // The note is stamped with the signed-in user as its creator before the detail page opens.
-        viewModel.Note.UserIdCreated = _viewModel.Context.GetCurrentUserId();
-
-        viewNoteDetailPage.BindingContext = viewModel;
-
-        await Shell.Current.Navigation.PushAsync(viewNoteDetailPage, animated: true);
-
-
-    }
 
     #endregion
 
@@ -389,7 +204,7 @@ public partial class CustomerDetailPage : ContentPage
             StyleId = "CollectionViewNote",
             SelectionMode = Microsoft.Maui.Controls.SelectionMode.Single,
             EmptyView = CreateEmptyView(),
-            ItemTemplate = new DataTemplate(CreateNoteItemView)
+            ItemTemplate = LoadDataTemplate()
         };
         CollectionViewNote.SetBinding(ItemsView.ItemsSourceProperty, new Binding("CustomerNotes"));
         CollectionViewNote.SelectionChanged += CollectionViewNote_SelectionChanged;
@@ -408,7 +223,7 @@ public partial class CustomerDetailPage : ContentPage
             StyleId = "CollectionViewPets",
             SelectionMode = Microsoft.Maui.Controls.SelectionMode.Single,
             EmptyView = CreateEmptyView(),
-            ItemTemplate = new DataTemplate(CreatePetItemView)
+            ItemTemplate = CreatePetTemplate()
         };
         CollectionViewPets.SetBinding(ItemsView.ItemsSourceProperty, new Binding("Pets"));
         CollectionViewPets.SelectionChanged += CollectionViewPets_SelectionChanged;

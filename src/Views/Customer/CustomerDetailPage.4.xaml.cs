@@ -3,7 +3,6 @@ using CommunityToolkit.Maui.Views;
 using NorroLor;
 using Microsoft.Maui.Controls.Shapes;
 using Colors = Microsoft.Maui.Graphics.Colors;
-using NavigationService = Dorrimex.Maui.Services.NavigationService;
 
 namespace Dorrimex.Maui.Views.Customer;
 

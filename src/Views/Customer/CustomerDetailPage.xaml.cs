@@ -187,7 +187,7 @@ public partial class CustomerDetailPage : ContentPage
                         { "Pet", null }
                     };
 
-                    await Shell.Current.GoToAsync(nameof(PetDetailPage), routeParameters);
+                    await Shell.Current.GoToAsync(nameof(Pet.PetDetailPage), routeParameters);
                 }
                 else
                 {
@@ -689,7 +689,7 @@ public partial class CustomerDetailPage : ContentPage
                         MenuItem menuItem = (MenuItem)sender;
                         if (await DisplayAlert(AppResources.AppName, AppResources.DeleteText, AppResources.Yes, AppResources.No))
                         {
-                            NorroLor.Pet pet = menuItem.CommandParameter as Pet;
+                            NorroLor.Pet pet = menuItem.CommandParameter as NorroLor.Pet;
 
                             BusyIndicator1.IsRunning = true;
                             await CustomerDetailViewModel.DeletePet(pet);
@@ -765,7 +765,7 @@ public partial class CustomerDetailPage : ContentPage
                             { "Pet", pet }
                         };
 
-                        await Shell.Current.GoToAsync(nameof(PetDetailPage), routeParameters);
+                        await Shell.Current.GoToAsync(nameof(Pet.PetDetailPage), routeParameters);
                     }
                 }
                                     

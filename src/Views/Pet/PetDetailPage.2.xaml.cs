@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Xaml;
 using Dorrimex.Maui.Converters;
-using Dorrimex.Maui.Expansions;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.Maui.Core;
 using Syncfusion.Maui.Inputs;
@@ -11,6 +10,22 @@ using ContentView = Microsoft.Maui.Controls.ContentView;
 namespace Dorrimex.Maui.Views.Pet;
 public partial class PetDetailPage : ContentPage
 {
+    private ToolbarItem ToolbarItemSave;
+    private ToolbarItem ToolbarItemDelete;
+    private SfBusyIndicator BusyIndicator1;
+    private Entry EntryName;
+    private SfAutocomplete AutoCompleteBreed;
+    private SfTextInputLayout InputLayoutBreed;
+    private SfComboBox ComboBoxType;
+    private SfComboBox ComboBoxCustomer;
+    private SfAutocomplete AutoCompleteColor;
+    private SfTextInputLayout InputLayoutColor;
+    private DatePicker DatePickerBirthday;
+    private SfComboBox ComboBoxGender;
+    private Entry EntryMicrochip;
+    private SfTabItem TabItemNotes;
+    private CollectionView CollectionViewNote;
+
     public PetDetailPage(PetDetailViewModel viewModel)
     {
         InitializeComponent();
@@ -225,97 +240,5 @@ public partial class PetDetailPage : ContentPage
         // Resolves the localized text once, with no service provider, so the labels do not update
         // if the culture changes later.
         return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
-    }
-
-    private void ToolbarItemDelete_Clicked(object sender, EventArgs e)
-    {
-        // Assumes BindingContext is still a PetDetailViewModel; the cast throws otherwise.
-        PetDetailViewModel viewModel = (PetDetailViewModel)BindingContext;
-
-        ContentView content = new ContentView();
-        Popup popup = new Popup { Content = content };
-        content.Content = new Grid()
-        {
-            RowDefinitions =
-                {
-                    new RowDefinition{Height = GridLength.Star},
-                    new RowDefinition{Height = GridLength.Star}
-                },
-            Children =
-                {
-                    new Label
-                    {
-                        // The pet name is captured when the popup is built, not when Accept is
-                        // tapped.
-                        Margin = new Thickness(10),
-                        Text = $"Do you want to delete the pet {viewModel.Pet.Name}?",
-                        HorizontalTextAlignment = TextAlignment.Center,
-                    }.Row(0),
-                    new Grid
-                    {
-                        ColumnDefinitions =
-                        {
-                            new ColumnDefinition { Width = GridLength.Star },
-                            new ColumnDefinition { Width = GridLength.Star }
-                        },
-                        Children =
-                        {
-                            new Button
-                            {
-                                Text = "Accept",
-                                TextColor = Color.FromArgb("FFFFFF"),
-                                BackgroundColor = Color.FromArgb("2E6BBC"),
-                                Command = new Command(async()=>{
-                                    // Deletion finishes before the popup closes, so a delete that
-                                    // throws leaves the popup open and skips navigation.
-                                    await viewModel.DeletePetCommand.ExecuteAsync(viewModel.Pet);
-
-                                    // Closes the popup before leaving the page, so it does not
-                                    // outlive its host.
-                                    popup.Close();
-                                    await Shell.Current.GoToAsync("..", true).ConfigureAwait(false);
-                                })
-                            }.Column(0),
-                            new Button
-                            {
-                                Text = "Cancel",
-                                TextColor = Color.FromArgb("2E6BBC"),
-                                BackgroundColor = Colors.White,
-                                Command = new Command(() => popup.Close())
-                            }.Column(1),
-                        }
-                    }.Row(1)
-                }
-        };
-
-        this.ShowPopup(popup);
-    }
-
-    private async void ToolbarItemSave_Clicked(object sender, EventArgs e)
-    {
-        PetDetailViewModel viewModel = (PetDetailViewModel)BindingContext;
-
-        // Saves the view model's current Pet; no parameter is needed.
-        await viewModel.SavePetCommand.ExecuteAsync(null);
-    }
-
-    private void AutoCompleteBreed_SelectionChanged(object sender, Syncfusion.Maui.Inputs.SelectionChangedEventArgs e)
-    {
-
-    }
-
-    private void CollectionViewNote_SelectionChanged(object sender, Microsoft.Maui.Controls.SelectionChangedEventArgs e)
-    {
-        PetDetailViewModel viewModel = (PetDetailViewModel)BindingContext;
-        // With single selection there is at most one item; when the selection is cleared this is
-        // null and is still passed on.
-        var petNote = (NorroLor.PetNote)e.CurrentSelection.FirstOrDefault();
-        viewModel.SelectedPetNote = petNote;
-        viewModel.NoteListTapped(petNote);
-    }
-    private void ImageButtonNewNote_Clicked(object? sender, EventArgs e)
-    {
-        PetDetailViewModel viewModel = (PetDetailViewModel)BindingContext;
-        viewModel.AddNewNote();
     }
 }

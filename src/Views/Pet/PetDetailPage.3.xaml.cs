@@ -18,8 +18,6 @@ namespace Dorrimex.Maui.Views.Pet;
 
 public partial class PetDetailPage : ContentPage
 {
-    bool isLoading = false;
-    bool isLoaded = false;
     protected override async void OnAppearing()
     {
         try

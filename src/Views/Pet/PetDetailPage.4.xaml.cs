@@ -7,8 +7,10 @@ namespace Dorrimex.Maui.Views.Pet
 {
 	public partial class PetDetailPage : ContentPage
 	{
-		private sealed partial class NoteTemplate
+		private sealed partial class NoteItemTemplateLoader
 		{
+			internal PetDetailPage root;
+
 			internal object LoadDataTemplate()
 			{
 				var swipeView = new SwipeView

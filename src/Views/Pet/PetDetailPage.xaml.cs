@@ -223,7 +223,7 @@ public partial class PetDetailPage : ContentPage
                         viewModel.Pet.PetTypeNavigation = null;
                         viewModel.Pet.GenderNavigation = null;
 
-                        var customer = ComboBoxCustomer.SelectedItem as Customer;
+                        var customer = ComboBoxCustomer.SelectedItem as NorroLor.Customer;
                         // IsValid has already rejected a missing customer, so SelectedItem is set
                         // here; the cast still yields null if the item is not a Customer.
                         viewModel.Pet.Customer = customer.Oid;
@@ -405,7 +405,7 @@ public partial class PetDetailPage : ContentPage
                 {
                     if (AuthenticationService.Delete(DorleVo.Data.Enums.EntityEnum.Pet))
                     {
-                        MenuItem menuItem = (MenuItem)sender;
+                        var menuItem = (Microsoft.Maui.Controls.MenuItem)sender;
 
                         bool answer = await DisplayAlert(AppResources.AppName, AppResources.DeleteText, AppResources.Yes, AppResources.No);
 

@@ -16,6 +16,8 @@ using Dorrimex.Maui.Views.Supplier;
 using Dorrimex.Maui.Views.NotificationSettings;
 using Dorrimex.Maui.Views.Discount;
 using Dorrimex.Maui.Views.CancellationReason;
+using Dorrimex.Maui.Views.Note;
+using Dorrimex.Maui.Views.Message;
 using MenuItem = Dorrimex.Maui.Models.MenuItem;
 
 namespace Dorrimex.Maui.Views.Settings;
@@ -49,6 +51,8 @@ public partial class SettingsPage : ContentPage
         Routing.RegisterRoute(nameof(DiscountPage), typeof(DiscountPage));
         Routing.RegisterRoute(nameof(CancellationReasonPage), typeof(CancellationReasonPage));
         Routing.RegisterRoute(nameof(CalendarSettingsPage), typeof(CalendarSettingsPage));
+        Routing.RegisterRoute(nameof(NotePage), typeof(NotePage));
+        Routing.RegisterRoute(nameof(MessagePage), typeof(MessagePage));
     }
 
     /// <summary>
@@ -138,6 +142,20 @@ public partial class SettingsPage : ContentPage
             MenuItemList.Add(State);
         }
 
+        // Notes
+        if (AuthenticationService.View(EntityEnum.Note))
+        {
+            MenuItem note = new MenuItem { Title = AppResources.Notes, Id = MenuItemType.Note, Icon = "note_black.png" };
+            MenuItemList.Add(note);
+        }
+
+        // Messages
+        if (AuthenticationService.View(EntityEnum.Message))
+        {
+            MenuItem message = new MenuItem { Title = AppResources.Messages, Id = MenuItemType.Message, Icon = "message_black.png" };
+            MenuItemList.Add(message);
+        }
+
         //Sobre
         MenuItem about = new MenuItem { Title = AppResources.About, Id = MenuItemType.About, Icon = "about_black.png" };
         // About has no permission check, so the list always has at least this one entry, and it is
@@ -191,6 +209,12 @@ public partial class SettingsPage : ContentPage
                 break;
             case (int)MenuItemType.CalendarSettings:
                 await Shell.Current.GoToAsync(nameof(CalendarSettingsPage));
+                break;
+            case (int)MenuItemType.Note:
+                await Shell.Current.GoToAsync(nameof(NotePage));
+                break;
+            case (int)MenuItemType.Message:
+                await Shell.Current.GoToAsync(nameof(MessagePage));
                 break;
         }
     }

@@ -195,7 +195,7 @@ namespace Dorrimex.Maui.Views.Staff
                                 viewmodel.Staff.HasWorkingHour = false;
                                 viewmodel.Staff.HasVacation = false;
                                 viewmodel.Staff.IsActive = true;
-                                viewmodel.Staff.Password = UserHelper.GenerateHash(password, "<HASH_SALT>");
+                                viewmodel.Staff.Password = UserHelper.GenerateHash(password, "<PASSWORD_SALT>");
                                 // A new staff member inherits the company and location of the
                                 // signed-in user.
                                 viewmodel.Staff.Company = AuthenticationService.AuthenticatedUser.Company;

@@ -1,0 +1,21 @@
+using System.Globalization;
+using Dorrimex.Maui.Resources.Strings;
+
+namespace Dorrimex.Maui.Converters
+{
+    public class PhoneFormatConverter : IValueConverter
+    {
+        /// <summary>
+        /// The phone number, or a note that it is not set.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return string.IsNullOrWhiteSpace(value as string) ? AppResources.PhoneNotSet : value;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dorrimex.Maui.Models.Report
+{
+    public class ReportStaff
+    {
+        public string? Name { get; set; }
+        public string? Role { get; set; }
+        public string? Email { get; set; }
+        public string? Mobile { get; set; }
+        public string? Phone { get; set; }
+    }
+}

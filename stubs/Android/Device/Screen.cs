@@ -1,0 +1,384 @@
+// Stands in for the Android screen and finger: the current page as text, and the commands that touch it.
+using System.Collections;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using Microsoft.Maui.Controls.Internals;
+
+namespace DeviceHost;
+
+public sealed partial class Phone
+{
+    readonly Dictionary<string, object> targets = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<object, Dictionary<object, View>> rows = new();
+    static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+    /// <summary>Carries out one command (see README) and returns the screen it leaves.</summary>
+    public string Do(string command)
+    {
+        try
+        {
+            Run(() => Execute(command.Trim()));
+        }
+        catch (Exception ex)
+        {
+            lock (Log) Log.Add("! " + (ex is TargetInvocationException { InnerException: { } inner } ? inner.Message : ex.Message));
+        }
+        Settle();
+        return Screen;
+    }
+
+    /// <summary>The current page as text, then what happened off screen since the last look.</summary>
+    public string Screen
+    {
+        get
+        {
+            var text = Run(Render);
+            lock (Log)
+            {
+                text += string.Concat(Log.Select(l => "> " + l + "\n"));
+                Log.Clear();
+            }
+            return text;
+        }
+    }
+
+    /// <summary>The element a command would reach by this name, number or text (rows as List[i]).</summary>
+    public object Find(string target) => Run(() => { Render(); return Target(target); });
+
+    void Execute(string line)
+    {
+        var (verb, target, rest) = Split(line);
+        switch (verb)
+        {
+            case "": break;
+            case "answer": Answer((target + " " + rest).Trim()); break;
+            case "back":
+                if (Window.Navigation.ModalStack.Count > 0) _ = Window.Navigation.PopModalAsync();
+                else ((IWindow)Window).BackButtonClicked();
+                break;
+            case "go": _ = Go(target); break;
+            case "scan": Scan(target); break;
+            default:
+                Render();
+                var t = Target(target);
+                switch (verb)
+                {
+                    case "tap": Tap(t); break;
+                    case "type": Type(t, rest); break;
+                    case "pick": Pick(t, rest); break;
+                    case "check": Set(t, "IsChecked", rest != "off") ; break;
+                    case "date": Set(t, "Date", DateTime.Parse(rest, CultureInfo.InvariantCulture)); break;
+                    case "time": Set(t, "Time", TimeSpan.Parse(rest, CultureInfo.InvariantCulture)); break;
+                    case "swipe": Swipe(t, rest); break;
+                    default: throw new InvalidOperationException($"unknown command '{verb}'");
+                }
+                break;
+        }
+    }
+
+    static (string, string, string) Split(string line)
+    {
+        var parts = new List<string>();
+        int i = 0;
+        for (int n = 0; n < 2 && i < line.Length; n++)
+        {
+            while (i < line.Length && line[i] == ' ') i++;
+            int end = line[i] == '"' ? line.IndexOf('"', i + 1) : line.IndexOf(' ', i);
+            if (end < 0) end = line.Length;
+            parts.Add(line[i] == '"' ? line[(i + 1)..end] : line[i..end]);
+            i = end + (line[i] == '"' ? 1 : 0);
+        }
+        string rest = i < line.Length ? line[i..].Trim() : "";
+        if (rest.Length > 1 && rest[0] == '"' && rest[^1] == '"') rest = rest[1..^1];
+        return (parts.ElementAtOrDefault(0)?.ToLowerInvariant() ?? "", parts.ElementAtOrDefault(1) ?? "", rest);
+    }
+
+    object Target(string target) =>
+        targets.TryGetValue(target, out var t) ? t
+        : targets.Values.FirstOrDefault(v => string.Equals(Text(v), target, StringComparison.OrdinalIgnoreCase))
+        ?? throw new InvalidOperationException($"nothing on screen is called '{target}'");
+
+    async Task Go(string route)
+    {
+        var shell = (Shell)Window.Page!;
+        var content = shell.Items.SelectMany(i => i.Items).SelectMany(s => s.Items)
+            .FirstOrDefault(c => string.Equals(c.Title, route, StringComparison.OrdinalIgnoreCase));
+        if (content != null) shell.CurrentItem = content;
+        else await shell.GoToAsync(route);
+    }
+
+    void Scan(string code)
+    {
+        throw new InvalidOperationException("no camera is open");
+    }
+
+    void Tap(object t)
+    {
+        switch (t)
+        {
+            case Row row:
+                var tappable = Tree(row.View).FirstOrDefault(v => Taps(v).Any());
+                if (tappable != null) Tap(tappable);
+                else if (row.List is SearchHandler search) ((ISearchHandlerController)search).ItemSelected(row.Item);
+                else if (row.List is SelectableItemsView list) list.SelectedItem = row.Item;
+                break;
+            case MenuItem item: ((IMenuItemController)item).Activate(); break;
+            case VisualElement { IsEnabled: false }: throw new InvalidOperationException("it is disabled");
+            case IButtonController button: button.SendClicked(); break;
+            case CheckBox box: box.IsChecked = !box.IsChecked; break;
+            case Element e:
+                for (Element? v = e; v != null; v = v.Parent)
+                    if (Taps(v).ToList() is { Count: > 0 } taps)
+                    {
+                        foreach (var tap in taps)
+                            typeof(TapGestureRecognizer).GetMethod("SendTapped", Any)!.Invoke(tap, new object?[] { v, null });
+                        return;
+                    }
+                if (e.GetType().GetField("Clicked", Any) is { } clicked)
+                    (clicked.GetValue(e) as EventHandler)?.Invoke(e, EventArgs.Empty);
+                else throw new InvalidOperationException("nothing happens on a tap there");
+                break;
+        }
+    }
+
+    static IEnumerable<TapGestureRecognizer> Taps(Element e) =>
+        e is View v ? v.GestureRecognizers.OfType<TapGestureRecognizer>() : [];
+
+    static void Type(object t, string text)
+    {
+        switch (t)
+        {
+            case SearchHandler search: search.Query = text; break;
+            case InputView input:
+                input.Text = text;
+                if (input is IEntryController entry) entry.SendCompleted();
+                break;
+            default:
+                var p = t.GetType().GetProperty("Text") ?? t.GetType().GetProperty("Value")!;
+                var type = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+                p.SetValue(t, text == "" && type != typeof(string) ? null : Convert.ChangeType(text, type, CultureInfo.InvariantCulture));
+                break;
+        }
+    }
+
+    static void Pick(object t, string option)
+    {
+        if (t is Picker picker)
+        {
+            picker.SelectedIndex = Index(picker.Items, option);
+            return;
+        }
+        var items = Items(t);
+        t.GetType().GetProperty("SelectedItem")!.SetValue(t, items[Index(items.Select(i => Display(t, i)).ToList(), option)]);
+    }
+
+    static int Index(IList<string> options, string option)
+    {
+        int i = options.IndexOf(options.FirstOrDefault(o => string.Equals(o, option, StringComparison.OrdinalIgnoreCase))!);
+        if (i < 0 && option.StartsWith('#')) i = int.Parse(option[1..]);
+        return i >= 0 && i < options.Count ? i : throw new InvalidOperationException($"there is no option '{option}'");
+    }
+
+    static void Set(object t, string property, object value)
+    {
+        var p = t.GetType().GetProperty(property) ?? (property == "IsChecked" ? t.GetType().GetProperty("IsToggled") : null)
+            ?? throw new InvalidOperationException($"it has no {property}");
+        p.SetValue(t, value);
+    }
+
+    void Swipe(object t, string item)
+    {
+        if (t is Row row)
+        {
+            var swipe = Tree(row.View).OfType<SwipeView>().FirstOrDefault() ?? throw new InvalidOperationException("the row does not swipe");
+            var items = new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }.SelectMany(s => s).OfType<SwipeItem>();
+            var hit = items.FirstOrDefault(s => string.Equals(s.Text, item, StringComparison.OrdinalIgnoreCase))
+                ?? throw new InvalidOperationException($"the row has no swipe item '{item}'");
+            ((ISwipeItem)hit).OnInvoked();
+        }
+        else
+        {
+            var e = t as Element;
+            while (e != null && e is not RefreshView) e = e.Parent;
+            ((RefreshView?)e ?? throw new InvalidOperationException("it does not refresh")).IsRefreshing = true;
+        }
+    }
+
+    // ---- the screen ----
+
+    sealed record Row(object List, object Item, View View);
+
+    string Render()
+    {
+        targets.Clear();
+        var sb = new StringBuilder();
+        var page = Window.Navigation.ModalStack.LastOrDefault() ?? (Window.Page is Shell s ? s.CurrentPage : Window.Page)!;
+        var shell = Window.Page as Shell;
+        sb.Append($"== {page.Title} ==");
+        if (shell != null && page == shell.CurrentPage) sb.Append("  ").Append(shell.CurrentState?.Location);
+        if (page.IsBusy) sb.Append("  (busy)");
+        sb.AppendLine();
+        if (shell != null && page == shell.CurrentPage && Shell.GetFlyoutBehavior(page) != FlyoutBehavior.Disabled && shell.FlyoutBehavior != FlyoutBehavior.Disabled)
+            sb.AppendLine("menu: " + string.Join(", ", shell.Items.SelectMany(i => i.Items).SelectMany(x => x.Items)
+                .Where(c => c.IsVisible && c.FlyoutItemIsVisible && c.Parent is BaseShellItem { IsVisible: true } && c.Parent.Parent is BaseShellItem { IsVisible: true })
+                .Select(c => c.Title)));
+        var tools = page.ToolbarItems.Where(i => i.IsEnabled).ToList();
+        if (tools.Count > 0)
+            sb.AppendLine("toolbar: " + string.Join(", ", tools.Select(i => $"[{Name(i, i.Text)}]")));
+        if (shell != null && page == shell.CurrentPage && Shell.GetSearchHandler(page) is { } search && search.SearchBoxVisibility != SearchBoxVisibility.Hidden)
+            Describe(sb, search, "");
+        foreach (var e in Visible(page)) Describe(sb, e, "");
+        if (shell != null && page == shell.CurrentPage && shell.FlyoutBehavior != FlyoutBehavior.Disabled && shell.FlyoutFooter is Element footer)
+            foreach (var e in Visible(footer)) Describe(sb, e, "menu ");
+        foreach (var d in Dialogs)
+            sb.AppendLine($"{d.Kind}: {d.Title} | {d.Message} {string.Concat(d.Buttons.Select(b => $"[{b}]"))}".Replace(" |  ", " "));
+        return sb.ToString();
+    }
+
+    // The elements a person sees, pre-order; lists are shown as rows.
+    static IEnumerable<Element> Visible(Element e)
+    {
+        if (e is VisualElement { IsVisible: false })
+            yield break;
+        yield return e;
+        if (e is ItemsView || e is not IVisualTreeElement tree)
+            yield break;
+        foreach (var child in tree.GetVisualChildren().OfType<Element>())
+            foreach (var d in Visible(child))
+                yield return d;
+    }
+
+    static IEnumerable<Element> Tree(Element e) => Visible(e);
+
+    string Name(Element e, string? text)
+    {
+        string name = !string.IsNullOrEmpty(e.StyleId) && !targets.ContainsKey(e.StyleId) ? e.StyleId : "#" + (targets.Count + 1);
+        targets[name] = e;
+        return text is null ? name : $"{name} \"{text}\"";
+    }
+
+    void Describe(StringBuilder sb, Element e, string indent)
+    {
+        bool named = !string.IsNullOrEmpty(e.StyleId);
+        switch (e)
+        {
+            case ItemsView list:
+                var rows = Rows(list);
+                string name = Name(list, null);
+                sb.AppendLine($"{indent}{name}: {rows.Count} rows");
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    targets[$"{name}[{i}]"] = rows[i];
+                    var swipes = Tree(rows[i].View).OfType<SwipeView>().SelectMany(s => new[] { s.LeftItems, s.RightItems }.SelectMany(x => x)).OfType<SwipeItem>().Select(x => x.Text).ToList();
+                    sb.AppendLine($"{indent}  [{i}] {Text(rows[i])}{(swipes.Count > 0 ? "  (swipe: " + string.Join(", ", swipes) + ")" : "")}");
+                }
+                if (rows.Count == 0 && list.EmptyView is string empty) sb.AppendLine($"{indent}  ({empty})");
+                else if (rows.Count == 0 && list.EmptyView is Element emptyView)
+                    foreach (var v in Visible(emptyView)) Describe(sb, v, indent + "  ");
+                break;
+            case SearchHandler search:
+                string id = Name(search, null);
+                sb.AppendLine($"{indent}{id}: search \"{search.Query}\" ({search.Placeholder})");
+                var found = Rows(search);
+                for (int i = 0; i < found.Count; i++)
+                {
+                    targets[$"{id}[{i}]"] = found[i];
+                    sb.AppendLine($"{indent}  [{i}] {Text(found[i])}");
+                }
+                break;
+            default:
+                var value = Value(e);
+                bool tappable = Taps(e).Any() || e is IButtonController || e.GetType().GetEvent("Clicked") != null;
+                if (value is null && !tappable || value is null && !named && e is not View)
+                    break;
+                if (!named && !tappable && e is Label)
+                    break;
+                var hint = e.Parent?.GetType().GetProperty("Hint")?.GetValue(e.Parent) as string ?? (e as InputView)?.Placeholder;
+                sb.Append(indent).Append(Name(e, null)).Append(hint is null ? "" : $" ({hint})").Append(": ").Append(value ?? "");
+                if (tappable) sb.Append(" [tap]");
+                if (e is VisualElement { IsEnabled: false }) sb.Append(" (disabled)");
+                sb.AppendLine();
+                break;
+        }
+    }
+
+    // What an element shows: its text, value, choice or state.
+    static string? Value(Element e)
+    {
+        switch (e)
+        {
+            case Entry { IsPassword: true } p: return $"\"{new string('*', p.Text?.Length ?? 0)}\"";
+            case Picker p: return $"\"{(p.SelectedIndex < 0 ? "" : p.Items[p.SelectedIndex])}\" (pick: {Options(p.Items)})";
+            case DatePicker d: return d.Date?.ToString("yyyy-MM-dd");
+            case TimePicker t: return t.Time?.ToString(@"hh\:mm");
+            case Switch s: return s.IsToggled ? "[on]" : "[off]";
+            case Image: return null;
+        }
+        var type = e.GetType();
+        if (type.GetProperty("SelectedItem") != null && type.GetProperty("ItemsSource") != null)
+        {
+            var selected = type.GetProperty("SelectedItem")!.GetValue(e);
+            return $"\"{(selected is null ? "" : Display(e, selected))}\" (pick: {Options(Items(e).Select(i => Display(e, i)).ToList())})";
+        }
+        string? text = Text(e);
+        if (type.GetProperty("IsChecked")?.GetValue(e) is bool check)
+            return (check ? "[x] " : "[ ] ") + text;
+        if (type.GetProperty("Value") is { } v)
+            return Convert.ToString(v.GetValue(e), CultureInfo.InvariantCulture);
+        if (type.GetProperty("Date") is { } date && date.GetValue(e) is DateTime day)
+            return day.ToString("yyyy-MM-dd");
+        return text is null ? null : $"\"{text}\"";
+    }
+
+    static string Options(IList<string> options) =>
+        string.Join(", ", options.Take(12)) + (options.Count > 12 ? $", … {options.Count - 12} more" : "");
+
+    static string? Text(object e) => e switch
+    {
+        Row row => string.Join(" | ", Tree(row.View).Select(v => v is Label l ? Text(l) : null).Where(t => !string.IsNullOrEmpty(t))),
+        Label { FormattedText: { } f } => string.Concat(f.Spans.Select(s => s.Text)),
+        MenuItem m => m.Text,
+        _ => e.GetType().GetProperty("Text")?.GetValue(e) as string,
+    };
+
+    static List<object> Items(object e) =>
+        (e.GetType().GetProperty("ItemsSource")?.GetValue(e) as IEnumerable)?.Cast<object>().ToList() ?? new();
+
+    static string Display(object list, object item)
+    {
+        var path = list.GetType().GetProperty("DisplayMemberPath")?.GetValue(list) as string;
+        object? v = item;
+        foreach (var p in (path ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
+            v = v?.GetType().GetProperty(p)?.GetValue(v);
+        return v?.ToString() ?? "";
+    }
+
+    // Each list row drawn from its item template, kept while its item stays in the list.
+    List<Row> Rows(Element list)
+    {
+        var template = list switch { ItemsView v => v.ItemTemplate, SearchHandler s => s.ItemTemplate, _ => null };
+        if (!rows.TryGetValue(list, out var old)) old = new();
+        var now = new Dictionary<object, View>();
+        var result = new List<Row>();
+        foreach (var item in Items(list))
+        {
+            if (now.ContainsKey(item)) continue;
+            if (!old.TryGetValue(item, out var view))
+            {
+                var t = template is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : template;
+                view = t?.CreateContent() as View ?? new Label { Text = item.ToString() };
+                view.BindingContext = item;
+                list.AddLogicalChild(view);
+                view.Handler ??= new NullHandler(context);
+                foreach (var child in Tree(view)) child.Handler ??= new NullHandler(context);
+            }
+            now[item] = view;
+            result.Add(new Row(list, item, view));
+        }
+        foreach (var gone in old.Where(o => !now.ContainsKey(o.Key)))
+            list.RemoveLogicalChild(gone.Value);
+        rows[list] = now;
+        return result;
+    }
+}
