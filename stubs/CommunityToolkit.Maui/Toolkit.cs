@@ -31,6 +31,13 @@ namespace CommunityToolkit.Maui.Views
             this.result?.TrySetResult(result);
         }
     }
+
+    public static class PopupExtensions
+    {
+        public static void ShowPopup(this Page page, Popup popup) => popup.Open();
+
+        public static Task<object?> ShowPopupAsync(this Page page, Popup popup) => popup.Open();
+    }
 }
 
 namespace CommunityToolkit.Maui.Core
@@ -67,14 +74,4 @@ namespace CommunityToolkit.Maui.ApplicationModel
 {
     // Imported by a page; nothing of it is used.
     internal static class Anchor { }
-}
-
-namespace CommunityToolkit.Maui.Views
-{
-    public static class PopupExtensions
-    {
-        public static void ShowPopup(this Page page, Popup popup) => popup.Open();
-
-        public static Task<object?> ShowPopupAsync(this Page page, Popup popup) => popup.Open();
-    }
 }

@@ -99,18 +99,18 @@ namespace Dorrimex.Maui.Views.Appointment
         GetData( ) {
             try {
                 DateTime start =
-                  new DateTime( DatePickerStart.Date.Year,
-                              DatePickerStart.Date.Month,
-                              DatePickerStart.Date.Day,
+                  new DateTime( DatePickerStart.Date.Value.Year,
+                              DatePickerStart.Date.Value.Month,
+                              DatePickerStart.Date.Value.Day,
                               0,
                               0,
                               0 );
                 // The end is moved to 23:59:59 so that appointments on the last chosen day are
                 // counted.
                 DateTime end =
-                new DateTime( DatePickerEnd.Date.Year,
-                              DatePickerEnd.Date.Month,
-                              DatePickerEnd.Date.Day,
+                new DateTime( DatePickerEnd.Date.Value.Year,
+                              DatePickerEnd.Date.Value.Month,
+                              DatePickerEnd.Date.Value.Day,
                               23,
                               59,
                               59 );

@@ -151,8 +151,8 @@ public partial class AppointmentDetailPage : ContentPage
                     // The picked date and time are stored as wall-clock values with offset zero,
                     // not converted from local time. For example, 14:30 is saved as 14:30+00:00,
                     // and ToUniversalTime below keeps the same instant.
-                    var start = new DateTimeOffset(DatePickerDate.Date.Year, DatePickerDate.Date.Month, DatePickerDate.Date.Day,TimePickerStart.Time.Hours,
-                        TimePickerStart.Time.Minutes, 0, TimeSpan.Zero);
+                    var start = new DateTimeOffset(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day,TimePickerStart.Time.Value.Hours,
+                        TimePickerStart.Time.Value.Minutes, 0, TimeSpan.Zero);
 
                     var end = SetEndTime();
 
@@ -309,8 +309,8 @@ public partial class AppointmentDetailPage : ContentPage
                             {
                                 // This date is built in local time and compared with DateTime.Now,
                                 // not with the offset-zero Start.
-                                var date = new DateTime(DatePickerDate.Date.Year, DatePickerDate.Date.Month, DatePickerDate.Date.Day, TimePickerStart.Time.Hours,
-                                                     TimePickerStart.Time.Minutes, 0);
+                                var date = new DateTime(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day, TimePickerStart.Time.Value.Hours,
+                                                     TimePickerStart.Time.Value.Minutes, 0);
 
                                 if (viewModel.Appointment != null && (viewModel.Appointment.Oid == Guid.Empty || viewModel.Appointment.Reminder != reminder.Oid))
                                 {
@@ -401,8 +401,8 @@ public partial class AppointmentDetailPage : ContentPage
         // Vacation and opening-hour checks run only for new appointments. Edits skip them.
         if (staff != null && (BindingContext as AppointmentDetailViewModel).Appointment?.Oid == Guid.Empty)
         {
-            var start = new DateTimeOffset(DatePickerDate.Date.Year, DatePickerDate.Date.Month, DatePickerDate.Date.Day, TimePickerStart.Time.Hours,
-                        TimePickerStart.Time.Minutes, 0, TimeSpan.Zero);
+            var start = new DateTimeOffset(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day, TimePickerStart.Time.Value.Hours,
+                        TimePickerStart.Time.Value.Minutes, 0, TimeSpan.Zero);
 
             var end = SetEndTime();
 
@@ -546,55 +546,55 @@ public partial class AppointmentDetailPage : ContentPage
                     // The end keeps the picked date. A start near midnight plus a duration wraps
                     // into the next day's hours, so the end lands earlier on the same date; for
                     // example, 23:30 plus 1 hour gives 00:30 on the start date.
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(0, 15, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(0, 15, 0));
                     break;
 
                 case (int)IntervalEnum._20:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(0, 20, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(0, 20, 0));
                     break;
 
                 case (int)IntervalEnum._30:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(0, 30, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(0, 30, 0));
                     break;
 
                 case (int)IntervalEnum._45:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(0, 45, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(0, 45, 0));
                     break;
 
                 case (int)IntervalEnum._1Hour:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(1, 0, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(1, 0, 0));
                     break;
 
                 case (int)IntervalEnum._1Hour15Minute:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(1, 15, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(1, 15, 0));
                     break;
 
                 case (int)IntervalEnum._1Hour30Minute:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(1, 30, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(1, 30, 0));
                     break;
 
                 case (int)IntervalEnum._1Hour45Minute:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(1, 45, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(1, 45, 0));
                     break;
 
                 case (int)IntervalEnum._2Hours:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(2, 0, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(2, 0, 0));
                     break;
 
                 case (int)IntervalEnum._2Hours30Minute:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(2, 30, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(2, 30, 0));
                     break;
 
                 case (int)IntervalEnum._3Hours:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(3, 0, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(3, 0, 0));
                     break;
 
                 case (int)IntervalEnum._4Hours:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(4, 0, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(4, 0, 0));
                     break;
 
                 case (int)IntervalEnum._6Hours:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(6, 0, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(6, 0, 0));
                     break;
 
                 case (int)IntervalEnum.AllDay:
@@ -603,7 +603,7 @@ public partial class AppointmentDetailPage : ContentPage
                     break;
 
                 default:
-                    timeSpan = TimePickerStart.Time.Add(new TimeSpan(0, 15, 0));
+                    timeSpan = TimePickerStart.Time.Value.Add(new TimeSpan(0, 15, 0));
                     break;
             }
         }
@@ -611,7 +611,7 @@ public partial class AppointmentDetailPage : ContentPage
 
 
 
-        return new DateTimeOffset(DatePickerDate.Date.Year, DatePickerDate.Date.Month, DatePickerDate.Date.Day, timeSpan.Hours,
+        return new DateTimeOffset(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day, timeSpan.Hours,
                                       timeSpan.Minutes, timeSpan.Seconds, TimeSpan.Zero);
     }
 

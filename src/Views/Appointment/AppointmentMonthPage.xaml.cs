@@ -71,8 +71,8 @@ public partial class AppointmentMonthPage : ContentPage
         {
             // Start is normalized to midnight and end to 23:59:59, so a single day still counts as
             // a valid range (end later than start).
-            DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
             if (end.CompareTo(start) == 1)
             {
                 // Days counts whole days of the span; for example, the 1st to the 46th gives 45

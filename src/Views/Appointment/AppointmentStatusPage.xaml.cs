@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.Helpers;
 using Syncfusion.Maui.Buttons;
 using Syncfusion.Maui.Charts;
@@ -44,7 +45,7 @@ public partial class AppointmentStatusPage : ContentPage
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
 
                 isLoading = false;
@@ -75,8 +76,8 @@ public partial class AppointmentStatusPage : ContentPage
         {
             // Start is moved to midnight and end to 23:59:59, so a single day counts as a valid
             // range.
-            DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // CompareTo returns 1 only when end is later, so an end before start is rejected.
             if (end.CompareTo(start) == 1)
@@ -89,7 +90,7 @@ public partial class AppointmentStatusPage : ContentPage
                     // returned item.
                     ColumnSeries1.ItemsSource = await ViewModels.AppointmentStatusViewModel.GetData(start, end);
 
-                    ColumnSeries1.Label = Resources.Strings.AppResources.Total;
+                    ColumnSeries1.Label = AppResources.Total;
                     ColumnSeries1.XBindingPath = "Description";
                     ColumnSeries1.YBindingPath = "Quantity";
                     ColumnSeries1.EnableTooltip = true;
@@ -99,13 +100,13 @@ public partial class AppointmentStatusPage : ContentPage
                     BusyIndicator1.IsRunning = false;
                     // The "@d" placeholder in the message is filled with the same limit as the
                     // check above.
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodNotGreater.Replace("@d", "45"), Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.PeriodNotGreater.Replace("@d", "45"), AppResources.OK);
                 }
             }
             else
             {
                 BusyIndicator1.IsRunning = false;
-                await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodEndLess, Resources.Strings.AppResources.OK);
+                await DisplayAlert(AppResources.AppName, AppResources.PeriodEndLess, AppResources.OK);
             }
 
             return true;

@@ -1,6 +1,5 @@
 namespace Dorrimex.Maui.Views.Audit;
 
-using Dorrimex.Maui.Aboutme;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;
@@ -130,15 +129,15 @@ public partial class AuditPage : ContentPage
     {
         try
         {
-            DateTime st = new DateTime(DatePickerStart.Date.Year,
-                      DatePickerStart.Date.Month,
-                      DatePickerStart.Date.Day,
+            DateTime st = new DateTime(DatePickerStart.Date.Value.Year,
+                      DatePickerStart.Date.Value.Month,
+                      DatePickerStart.Date.Value.Day,
                       0,
                       0,
                       0);
-            DateTime en = new DateTime(DatePickerEnd.Date.Year,
-                      DatePickerEnd.Date.Month,
-                      DatePickerEnd.Date.Day,
+            DateTime en = new DateTime(DatePickerEnd.Date.Value.Year,
+                      DatePickerEnd.Date.Value.Month,
+                      DatePickerEnd.Date.Value.Day,
                       23,
                       59,
                       59);

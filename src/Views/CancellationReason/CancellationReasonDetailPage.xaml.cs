@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 using System.Text;
 using NorroLor;
 using Dorrimex.Maui.Helpers;
@@ -27,7 +28,7 @@ public partial class CancellationReasonDetailPage : ContentPage
         var sb = new StringBuilder();
 
         // IsNullOrWhiteSpace also covers null and empty, so a name of only spaces is rejected.
-        if (string.IsNullOrEmpty(EntryName.Text) || string.IsNullOrWhiteSpace(EntryName.Text)) sb.AppendLine(Resources.Strings.AppResources.NameRequired);
+        if (string.IsNullOrEmpty(EntryName.Text) || string.IsNullOrWhiteSpace(EntryName.Text)) sb.AppendLine(AppResources.NameRequired);
 
         return sb.ToString();
     }
@@ -50,8 +51,8 @@ public partial class CancellationReasonDetailPage : ContentPage
                     // entity, skips the confirmation and just leaves the page.
                     if (viewModel.CancellationReason.Oid != Guid.Empty && AuthenticationService.Delete(DorleVo.Data.Enums.EntityEnum.CancellationReason))
                     {
-                        if (await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteText
-                            , Resources.Strings.AppResources.Yes, Resources.Strings.AppResources.No))
+                        if (await DisplayAlert(AppResources.AppName, AppResources.DeleteText
+                            , AppResources.Yes, AppResources.No))
                         {
                             BusyIndicator1.IsRunning = true;
 
@@ -59,12 +60,12 @@ public partial class CancellationReasonDetailPage : ContentPage
 
                             // The audit entry is written only after the delete call returns, using
                             // the reason's Oid. If the delete throws, no audit entry is recorded.
-                            await AuthenticationService.Audit(Resources.Strings.AppResources.CancellationReason, 3, viewModel.CancellationReason.Oid, "");
+                            await AuthenticationService.Audit(AppResources.CancellationReason, 3, viewModel.CancellationReason.Oid, "");
 
                             BusyIndicator1.IsRunning = false;
 
-                            await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteSuccess
-                                , Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName, AppResources.DeleteSuccess
+                                , AppResources.OK);
                                    
                             // IsBusy is not reset on this path because the page is navigated away
                             // from.
@@ -92,8 +93,8 @@ public partial class CancellationReasonDetailPage : ContentPage
 
                     BusyIndicator1.IsRunning = false;
 
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet
-                        , Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet
+                        , AppResources.OK);
                 }
             }
         }
@@ -104,7 +105,7 @@ public partial class CancellationReasonDetailPage : ContentPage
 
             string error = await AppHelper.CheckError(ex);
 
-            await DisplayAlert(Resources.Strings.AppResources.Error, error, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 
@@ -151,8 +152,8 @@ public partial class CancellationReasonDetailPage : ContentPage
                         }
                         BusyIndicator1.IsRunning = false;
 
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.SaveSuccess
-                            , Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.SaveSuccess
+                            , AppResources.OK);
 
                         await Shell.Current.GoToAsync("..");
                     }
@@ -160,15 +161,15 @@ public partial class CancellationReasonDetailPage : ContentPage
                     {
                         BusyIndicator1.IsRunning = false;
 
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet
-                            , Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.NoInternet
+                            , AppResources.OK);
                     }
                 }
                 else
                 {
                     BusyIndicator1.IsRunning = false;
 
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, validationString, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, validationString, AppResources.OK);
                 }
                 // IsBusy is reset on every non-throwing path, including after leaving the page.
                 // The catch block covers the throwing paths.
@@ -182,7 +183,7 @@ public partial class CancellationReasonDetailPage : ContentPage
 
             string error = await AppHelper.CheckError(ex);
 
-            await DisplayAlert(Resources.Strings.AppResources.Error, error, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 }

@@ -109,8 +109,8 @@ public partial class CashFlowPage : ContentPage
 		{
 			// The period runs from midnight on the start day to 23:59:59 on the end day, so
 			// choosing the same day for both still passes the end-after-start check.
-			DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-			DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+			DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+			DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 			if (end.CompareTo(start) == 1)
 			{
 				// Days drops the partial day. For example, 1 Jan to 15 Feb is 45 days plus

@@ -146,7 +146,7 @@ public partial class CityDetailPage : ContentPage
 
                         // If no state is selected, the city keeps whatever State value it already
                         // had.
-                        State state = ComboBoxState.SelectedItem as State;
+                        NorroLor.State state = ComboBoxState.SelectedItem as NorroLor.State;
                         if (state != null)
                             viewModel.City.State = state.Oid;
 

@@ -2,7 +2,6 @@ using CommunityToolkit.Maui.Converters;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Interfaces;
 using Dorrimex.Maui.Models;
 using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;

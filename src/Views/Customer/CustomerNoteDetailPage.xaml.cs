@@ -5,6 +5,7 @@ using System;
 using System.Text;
 using NorroLor;
 using ErcIT.Data.Enums;
+using DorleVo.Data.Enums;
 
 namespace Dorrimex.Maui.Views.Customer;
 

@@ -92,8 +92,8 @@ public partial class CustomerSalePage : ContentPage
     {
         try
         {
-            DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // Because end is pushed to the end of its day, the same date for start and end still
             // counts as end after start.

@@ -1,5 +1,10 @@
 using Dorrimex.Maui.Models.Report;
 using Syncfusion.XlsIO;
+using Dorrimex.Maui.Helpers;
+using Dorrimex.Maui.Resources.Strings;
+using Dorrimex.Maui.ViewModels;
+using NorroLor;
+using DorleVo.Data.Enums;
 
 namespace Dorrimex.Maui.Views.Expense;
 
@@ -456,9 +461,9 @@ public partial class ExpensePage : ContentPage
         {
             // Start is pinned to 00:00:00 and end to 23:59:59 so whole days are covered whatever
             // time the pickers hold.
-            var startDate = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
+            var startDate = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
 
-            var endDate = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            var endDate = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // CompareTo returns 1 only when end is strictly after start. Because end is 23:59:59,
             // a single-day range (start and end on the same date) still passes.

@@ -73,8 +73,8 @@ public partial class ExpenseSummaryPage : ContentPage
             // Both ends are rebuilt from date parts, so the picker's time of day is ignored and
             // the range always covers whole days, from 00:00:00 on the start day to 23:59:59 on
             // the end day.
-            DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0); 
-            DateTime end= new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0); 
+            DateTime end= new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // Equal start and end days still pass, since end is 23:59:59 later than start.
             if (end.CompareTo(start) == 1)

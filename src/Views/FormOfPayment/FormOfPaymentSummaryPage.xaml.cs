@@ -1,16 +1,10 @@
 using DorleVo.Data.Enums;
 using Newtonsoft.Json.Linq;
-using Dorrimex.Maui.Constants;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Models;
 using Dorrimex.Maui.Models.Report;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
-using Dorrimex.Maui.Services.Cashier;
-using Dorrimex.Maui.Services.FormOfPayment;
-using Dorrimex.Maui.Services.Report;
 using Dorrimex.Maui.ViewModels;
-using Dorrimex.Maui.Views.Report;
 using Syncfusion.XlsIO;
 using System.Data;
 using System.Linq.Expressions;
@@ -73,7 +67,7 @@ public FormOfPaymentSummaryPage()
     {
         try
         {
-            if (AuthenticationService.Export((int)EntityEnum.FormOfPaymentSummary))
+            if (AuthenticationService.Export(EntityEnum.FormOfPaymentSummary))
             {
                 // Exports the rows already loaded for the current range; nothing is fetched again.
                 List<ReportFormOfPaymentSummary> list = ReportService.ConvertFormOfPaymentSummaryData((BindingContext as FormOfPaymentSummaryViewModel).Summarized);
@@ -124,8 +118,8 @@ public FormOfPaymentSummaryPage()
         {
             // Time parts are rebuilt here so the range always runs from midnight of the start day
             // to the last second of the end day, whatever time the pickers hold.
-            DateTime dateStart = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime dateEnd = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime dateStart = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime dateEnd = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // CompareTo returns 1 only when dateEnd is strictly later; since dateEnd is 23:59:59
             // and dateStart is midnight, a single-day range with both pickers on the same day

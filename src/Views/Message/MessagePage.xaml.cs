@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 namespace Dorrimex.Maui.Views.Message;
 
 public partial class MessagePage : ContentPage
@@ -43,7 +44,7 @@ public partial class MessagePage : ContentPage
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
 
                 isLoading = false;
@@ -100,20 +101,20 @@ public partial class MessagePage : ContentPage
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoDataExport, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoDataExport, AppResources.OK);
                 }
             }
             else
             {
                 BusyIndicator1.IsRunning = false;
-                await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.ExportNotAuthorized, Resources.Strings.AppResources.OK);
+                await DisplayAlert(AppResources.AppName, AppResources.ExportNotAuthorized, AppResources.OK);
             }
         }
         catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
             var msg = await Helpers.AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, msg, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, msg, AppResources.OK);
         }
     }
 
@@ -126,8 +127,8 @@ public partial class MessagePage : ContentPage
     {
         try
         {
-            var startDate = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            var endDate = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            var startDate = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            var endDate = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
             // CompareTo returns 1 only when end is strictly later. With the times above, even the
             // same day passes: 23:59:59 is later than 00:00:00.
             if (endDate.CompareTo(startDate) == 1)
@@ -144,13 +145,13 @@ public partial class MessagePage : ContentPage
 					BusyIndicator1.IsRunning = false;
 					// The "@d" placeholder in the resource text is replaced with the same limit
 					// checked above; change both together.
-					await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodNotGreater.Replace("@d", "45"), Resources.Strings.AppResources.OK);
+					await DisplayAlert(AppResources.AppName, AppResources.PeriodNotGreater.Replace("@d", "45"), AppResources.OK);
 				}
 			}
 			else
 			{
 				BusyIndicator1.IsRunning = false;
-				await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodEndLess, Resources.Strings.AppResources.OK);
+				await DisplayAlert(AppResources.AppName, AppResources.PeriodEndLess, AppResources.OK);
 			}
 
 			return true;
@@ -188,25 +189,25 @@ public partial class MessagePage : ContentPage
                         {
                             IsBusy = false;
                             BusyIndicator1.IsRunning = false;
-                            await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.RecordFinish, Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName, AppResources.RecordFinish, AppResources.OK);
                         }
                         else if (item.MessageStatusNavigation.Code == 2)
                         {
                             IsBusy = false;
                             BusyIndicator1.IsRunning = false;
-                            await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.RecordCancel, Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName, AppResources.RecordCancel, AppResources.OK);
                         }
-                        else if (await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.CancelText, Resources.Strings.AppResources.Yes, Resources.Strings.AppResources.No))
+                        else if (await DisplayAlert(AppResources.AppName, AppResources.CancelText, AppResources.Yes, AppResources.No))
                         {
                             BusyIndicator1.IsRunning = true;
                             // Order matters: cancel first, then write the audit record for this
                             // Oid, then reload so the list shows the new status.
                             await ViewModels.MessageViewModel.Cancel(item);
-                            await AuthenticationService.Audit(Resources.Strings.AppResources.Message, 3, item.Oid, "");
+                            await AuthenticationService.Audit(AppResources.Message, 3, item.Oid, "");
                             await LoadData();
                             IsBusy = false;
                             BusyIndicator1.IsRunning = false;
-                            await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.CancelSuccess, Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName, AppResources.CancelSuccess, AppResources.OK);
                         }
                         else
                         {
@@ -218,14 +219,14 @@ public partial class MessagePage : ContentPage
                     {
                         IsBusy = false;
                         BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteNotAuthorized, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.DeleteNotAuthorized, AppResources.OK);
                     }
                 }
                 else
                 {
                     IsBusy = false;
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
             }
         }
@@ -234,7 +235,7 @@ public partial class MessagePage : ContentPage
             IsBusy = false;
             BusyIndicator1.IsRunning = false;
             var msg = await Helpers.AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, msg, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, msg, AppResources.OK);
         }
     }
 

@@ -1,10 +1,8 @@
 using NorroLor;
 using DorleVo.Data.Enums;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Languages;
 using Dorrimex.Maui.Models.Report;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.XlsIO;
 

@@ -1,9 +1,9 @@
+using Dorrimex.Maui.Resources.Strings;
 namespace Dorrimex.Maui.Views.NotificationSettings;
 using System.Text;
 using Dorrimex.Maui.Helpers;
 using Syncfusion.Maui.Inputs;
 
-using Dorrimex.Maui.Services;
 using Dorrimex.Maui.ViewModels;
 using NorroLor;
 
@@ -47,7 +47,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
                 else
                 {
                     this.BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
 
                 isLoading = false;
@@ -133,12 +133,12 @@ public partial class NotificationSettingsMessagePage : ContentPage
             {
                 if (string.IsNullOrEmpty(EntrySubject.Text) || string.IsNullOrWhiteSpace(EntrySubject.Text))
                 {
-                    reply.AppendLine(Resources.Strings.AppResources.SubjectRequired);
+                    reply.AppendLine(AppResources.SubjectRequired);
                 }
 
                 if (string.IsNullOrEmpty(EntryBody.Text) || string.IsNullOrWhiteSpace(EntryBody.Text))
                 {
-                    reply.AppendLine(Resources.Strings.AppResources.BodyRequired);
+                    reply.AppendLine(AppResources.BodyRequired);
                 }
             }
         }
@@ -238,7 +238,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
 
                         this.BusyIndicator1.IsRunning = false;
 
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.SaveSuccess, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.SaveSuccess, AppResources.OK);
                         // The page navigates back only after the save succeeds and the user
                         // dismisses the confirmation.
                         await Shell.Current.GoToAsync("..");
@@ -246,13 +246,13 @@ public partial class NotificationSettingsMessagePage : ContentPage
                     else
                     {
                         this.BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                     }
                 }
                 else
                 {
                     this.BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, IsValid, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, IsValid, AppResources.OK);
                 }
 
                 // Reset here on every non-throwing path, including validation and no-connection
@@ -268,7 +268,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
             this.IsBusy = false;
             this.BusyIndicator1.IsRunning = false;
             var NotificationMessage = await AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, NotificationMessage, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, NotificationMessage, AppResources.OK);
         }
     }
 }

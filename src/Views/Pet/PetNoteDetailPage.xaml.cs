@@ -1,13 +1,11 @@
+using Dorrimex.Maui.Resources.Strings;
 using CommunityToolkit.Maui.Views;
 using NorroLor;
 using DorleVo.Data.Enums;
 using Newtonsoft.Json;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Models;
-using Dorrimex.Maui.Repositories.API;
-using Dorrimex.Maui.Services;
 using Dorrimex.Maui.ViewModels;
-using Dorrimex.Maui.Views.Shared;
 using System.Text;
 
 namespace Dorrimex.Maui.Views.Pet;
@@ -31,7 +29,7 @@ public partial class PetNoteDetailPage : ContentPage
         // network call.
         if (string.IsNullOrEmpty(EntryNote.Text) || string.IsNullOrWhiteSpace(EntryNote.Text))
         {
-            error.AppendLine(Resources.Strings.AppResources.NoteRequired);
+            error.AppendLine(AppResources.NoteRequired);
         }
 
         return error.ToString();
@@ -56,17 +54,17 @@ public partial class PetNoteDetailPage : ContentPage
                     // asking.
                     if (viewModel.PetNote.Oid != Guid.Empty && AuthenticationService.Delete(EntityEnum.PetNote) == true)
                     {
-                        bool answer = await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteText, Resources.Strings.AppResources.Yes, Resources.Strings.AppResources.No);
+                        bool answer = await DisplayAlert(AppResources.AppName, AppResources.DeleteText, AppResources.Yes, AppResources.No);
                         if (answer == true)
                         {
                             BusyIndicator1.IsRunning = true;
                             await PetNoteDetailViewModel.Delete(viewModel.PetNote);
                             // The audit entry is written only after Delete returns, so a failed
                             // delete throws into the catch block and leaves no log line.
-                            await AuthenticationService.Audit(Resources.Strings.AppResources.Note, 3, viewModel.PetNote.Oid, "");
+                            await AuthenticationService.Audit(AppResources.Note, 3, viewModel.PetNote.Oid, "");
                             BusyIndicator1.IsRunning = false;
 
-                            await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteSuccess, Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName, AppResources.DeleteSuccess, AppResources.OK);
                             // On success IsBusy is not reset, because the page is left right away.
                             await Shell.Current.GoToAsync("..");
                         }
@@ -87,7 +85,7 @@ public partial class PetNoteDetailPage : ContentPage
                 {
                     IsBusy = false;
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
             }
         }
@@ -99,7 +97,7 @@ public partial class PetNoteDetailPage : ContentPage
             BusyIndicator1.IsRunning = false;
 
             string Message = await AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, Message, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, Message, AppResources.OK);
         }
     }
 
@@ -152,19 +150,19 @@ public partial class PetNoteDetailPage : ContentPage
 
                         BusyIndicator1.IsRunning = false;
 
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.SaveSuccess, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.SaveSuccess, AppResources.OK);
                         await Shell.Current.GoToAsync("..");
                     }
                     else
                     {
                         BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                     }
                 }
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, error, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, error, AppResources.OK);
                 }
 
                 IsBusy = false;
@@ -176,7 +174,7 @@ public partial class PetNoteDetailPage : ContentPage
             BusyIndicator1.IsRunning = false;
 
             string Message = await AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, Message, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, Message, AppResources.OK);
         }
     }
 }

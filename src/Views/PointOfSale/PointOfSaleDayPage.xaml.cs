@@ -82,12 +82,12 @@ public partial class PointOfSaleDayPage : ContentPage
     {
         try
         {
-            DateTime start = new DateTime(this.DatePickerStart.Date.Year, this.DatePickerStart.Date.Month, this.DatePickerStart.Date.Day, 0, 0, 0);
+            DateTime start = new DateTime(this.DatePickerStart.Date.Value.Year, this.DatePickerStart.Date.Value.Month, this.DatePickerStart.Date.Value.Day, 0, 0, 0);
 
             DateTime end = new DateTime(
-                this.DatePickerEnd.Date.Year,
-                this.DatePickerEnd.Date.Month,
-                this.DatePickerEnd.Date.Day, 23, 59, 59);
+                this.DatePickerEnd.Date.Value.Year,
+                this.DatePickerEnd.Date.Value.Month,
+                this.DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // CompareTo returns 1 only when end is strictly later. Because end is moved to
             // 23:59:59 and start to 00:00:00, a single-day range passes.

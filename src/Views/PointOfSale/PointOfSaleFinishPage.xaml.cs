@@ -311,7 +311,7 @@ public partial class PointOfSaleFinishPage : ContentPage
                     {
                         if (viewModel.Sale?.Oid != Guid.Empty)
                         {
-                            FormOfPayment formOfPayment = (FormOfPayment)e.CurrentSelection[0];
+                            NorroLor.FormOfPayment formOfPayment = (NorroLor.FormOfPayment)e.CurrentSelection[0];
                             NorroLor.SalePayment salePayment = new()
                             {
                                 Sale = viewModel.Sale.Oid,

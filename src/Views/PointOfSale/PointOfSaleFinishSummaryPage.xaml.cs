@@ -1,10 +1,8 @@
 using NorroLor;
 using Newtonsoft.Json;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Messages;
 using Dorrimex.Maui.Models;
 using Dorrimex.Maui.Resources.Strings;
-using Dorrimex.Maui.Services;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.XlsIO;
 using ZXing.Net.Maui;

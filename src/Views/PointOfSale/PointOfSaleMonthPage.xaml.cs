@@ -75,8 +75,8 @@ public partial class PointOfSaleMonthPage : ContentPage
     {
         try
         {
-            DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
             // CompareTo returns 1 only when end is later; start and end on the same day still
             // pass, because end is moved to 23:59:59.
             if (end.CompareTo(start) == 1)

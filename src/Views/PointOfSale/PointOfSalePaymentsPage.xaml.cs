@@ -1,5 +1,4 @@
 using DorleVo.Data.Enums;
-using Dorrimex.Maui.Entity.Application;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;

@@ -75,11 +75,11 @@ public partial class ProductSalePage : ContentPage
 	{
 		try
 		{
-			DateTime start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
+			DateTime start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
             // The end date is set to 23:59:59, so a one-day range still counts as end after start.
             // Days drops the partial day, so a range from the 1st to the 46th gives Days 45 and is
             // allowed.
-            DateTime end = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime end = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 			if (end.CompareTo(start) == 1)
 			{
 				//max 45 gun rapor alabiliyoruz

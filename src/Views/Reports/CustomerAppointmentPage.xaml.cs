@@ -76,8 +76,8 @@ public partial class CustomerAppointmentPage : ContentPage
         {
             // Only the calendar date is kept: the start becomes 00:00:00 and the end 23:59:59, so
             // a range covering one whole day still counts as ending after it starts.
-            var StartDate = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            var EndDate = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            var StartDate = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            var EndDate = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
             if (EndDate.CompareTo(StartDate) == 1)
             {
                 // Days truncates, so 1st to 46th of a month gives 45 days 23:59:59, reads as 45,

@@ -69,8 +69,8 @@ public partial class ServiceAppointmentPage : ContentPage
     {
         try
         {
-            DateTime StartDate = new(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime EndDate = new(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime StartDate = new(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime EndDate = new(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
             // Start is pinned to 00:00:00 and end to 23:59:59, so choosing the same day for both
             // still passes. Only an end day before the start day is rejected.
             if (EndDate.CompareTo(StartDate) == 1)

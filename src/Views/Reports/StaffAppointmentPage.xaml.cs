@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.Maui.Charts;
 
@@ -43,7 +44,7 @@ public partial class StaffAppointmentPage : ContentPage
                 {
                     BusyIndicator1.IsRunning = false;
 
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
 
                 isLoading = false;
@@ -71,8 +72,8 @@ public partial class StaffAppointmentPage : ContentPage
     {
         try
         {
-            DateTime start = new(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // Start is midnight and end is 23:59:59, so a one-day range passes; an end day before
             // the start day is rejected.
@@ -83,7 +84,7 @@ public partial class StaffAppointmentPage : ContentPage
                 if (end.Subtract(start).Days <= 45)
                 {
                     ColumnSeries1.ItemsSource = await StaffAppointmentViewModel.GetData(start, end);
-                    ColumnSeries1.Label = Resources.Strings.AppResources.Total;
+                    ColumnSeries1.Label = AppResources.Total;
                     ColumnSeries1.XBindingPath = "Description";
                     ColumnSeries1.YBindingPath = "Quantity";
                     ColumnSeries1.EnableTooltip = true;
@@ -94,14 +95,14 @@ public partial class StaffAppointmentPage : ContentPage
                     // dialog.
                     BusyIndicator1.IsRunning = false;
 
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodNotGreater.Replace("@d", "45"), Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.PeriodNotGreater.Replace("@d", "45"), AppResources.OK);
                 }
             }
             else
             {
                 BusyIndicator1.IsRunning = false;
 
-                await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.PeriodEndLess, Resources.Strings.AppResources.OK);
+                await DisplayAlert(AppResources.AppName, AppResources.PeriodEndLess, AppResources.OK);
             }
 
             // True also when a range alert was shown; false only when an exception was caught.

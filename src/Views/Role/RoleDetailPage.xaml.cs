@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 using NorroLor;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.ViewModels;
@@ -44,7 +45,7 @@ public partial class RoleDetailPage : ContentPage
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
 
                 isLoading = false;
@@ -67,7 +68,7 @@ public partial class RoleDetailPage : ContentPage
         StringBuilder message = new StringBuilder();
 
         if (string.IsNullOrEmpty(this.EntryName.Text) || string.IsNullOrWhiteSpace(this.EntryName.Text))
-            message.AppendLine(Resources.Strings.AppResources.NameRequired);
+            message.AppendLine(AppResources.NameRequired);
 
         return message.ToString();
     }
@@ -114,7 +115,7 @@ public partial class RoleDetailPage : ContentPage
                         await viewModel.UpdatePermissions();
 
                         BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.SaveSuccess, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.SaveSuccess, AppResources.OK);
                         // IsBusy is not reset on this path because the page is left; reaching the
                         // reset below only happens on the alert paths.
                         await Shell.Current.GoToAsync("..");
@@ -122,13 +123,13 @@ public partial class RoleDetailPage : ContentPage
                     else
                     {
                         BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                     }
                 }
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, message, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, message, AppResources.OK);
                 }
 
                 this.IsBusy = false;
@@ -139,7 +140,7 @@ public partial class RoleDetailPage : ContentPage
             this.IsBusy = false;
             BusyIndicator1.IsRunning = false;
             string message = await AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, message, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
         }
     }
 
@@ -161,15 +162,15 @@ public partial class RoleDetailPage : ContentPage
                         // deleting.
                         if (AuthenticationService.Delete(DorleVo.Data.Enums.EntityEnum.Role))
                         {
-                            if (await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteText, Resources.Strings.AppResources.Yes, Resources.Strings.AppResources.No))
+                            if (await DisplayAlert(AppResources.AppName, AppResources.DeleteText, AppResources.Yes, AppResources.No))
                             {
                                 BusyIndicator1.IsRunning = true;
                                 await RoleDetailViewModel.Delete(viewModel.Role);
                                 // The audit entry is written only after the delete call returns;
                                 // if the delete throws, no audit is recorded.
-                                await AuthenticationService.Audit(Resources.Strings.AppResources.Role, 3, viewModel.Role.Oid, "");
+                                await AuthenticationService.Audit(AppResources.Role, 3, viewModel.Role.Oid, "");
                                 BusyIndicator1.IsRunning = false;
-                                await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.DeleteSuccess, Resources.Strings.AppResources.OK);
+                                await DisplayAlert(AppResources.AppName, AppResources.DeleteSuccess, AppResources.OK);
                                 await Shell.Current.GoToAsync("..");
                             }
                             else
@@ -196,7 +197,7 @@ public partial class RoleDetailPage : ContentPage
                 {
                     this.IsBusy = false;
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName, Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
             }
         }
@@ -205,7 +206,7 @@ public partial class RoleDetailPage : ContentPage
             this.IsBusy = false;
             BusyIndicator1.IsRunning = false;
             string message = await AppHelper.CheckError(ex);
-            await DisplayAlert(Resources.Strings.AppResources.Error, message, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
         }
     }
 

@@ -1,6 +1,5 @@
 using DorleVo.Data.Enums;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Interfaces;
 using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;
 using System.Text;

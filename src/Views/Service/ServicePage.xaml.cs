@@ -107,7 +107,7 @@ public partial class ServicePage : ContentPage
         {
             if (AuthenticationService.Export(DorleVo.Data.Enums.EntityEnum.Service))
             {
-                List<ReportService> reportServices = ReportService.ConvertServiceData((BindingContext as ServiceViewModel).Services);
+                List<Models.Report.ReportService> reportServices = ReportService.ConvertServiceData((BindingContext as ServiceViewModel).Services);
 
                 if (reportServices != null && reportServices.Count > 0)
                 {

@@ -70,8 +70,8 @@ public partial class ServiceSalePage : ContentPage
         try
         {
             // The time of day is dropped from the pickers so the range always covers whole days.
-            DateTime start = new DateTime(this.DatePickerStart.Date.Year, this.DatePickerStart.Date.Month, this.DatePickerStart.Date.Day, 0, 0, 0);
-            DateTime end = new DateTime(this.DatePickerEnd.Date.Year, this.DatePickerEnd.Date.Month, this.DatePickerEnd.Date.Day, 23, 59, 59);
+            DateTime start = new DateTime(this.DatePickerStart.Date.Value.Year, this.DatePickerStart.Date.Value.Month, this.DatePickerStart.Date.Value.Day, 0, 0, 0);
+            DateTime end = new DateTime(this.DatePickerEnd.Date.Value.Year, this.DatePickerEnd.Date.Value.Month, this.DatePickerEnd.Date.Value.Day, 23, 59, 59);
             
             // CompareTo returns 1 only when end is later. Because start is pinned to midnight and
             // end to 23:59:59, picking the same day for both still passes as a one-day range.

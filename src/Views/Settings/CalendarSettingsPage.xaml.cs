@@ -88,8 +88,8 @@ public partial class CalendarSettingsPage : ContentPage
                         viewModel.Setting.Audit = CheckBoxAudit.IsChecked;
                         // Only the time of day counts. Today's date is just a carrier, e.g. a
                         // 08:30 picker becomes today at 08:30:00.
-                        viewModel.Setting.StartTimeCalendar = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, TimePickerStartTimeCalendar.Time.Hours, TimePickerStartTimeCalendar.Time.Minutes, TimePickerStartTimeCalendar.Time.Seconds);
-                        viewModel.Setting.EndTimeCalendar = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, TimePickerEndTimeCalendar.Time.Hours, TimePickerEndTimeCalendar.Time.Minutes, TimePickerEndTimeCalendar.Time.Seconds);
+                        viewModel.Setting.StartTimeCalendar = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, TimePickerStartTimeCalendar.Time.Value.Hours, TimePickerStartTimeCalendar.Time.Value.Minutes, TimePickerStartTimeCalendar.Time.Value.Seconds);
+                        viewModel.Setting.EndTimeCalendar = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, TimePickerEndTimeCalendar.Time.Value.Hours, TimePickerEndTimeCalendar.Time.Value.Minutes, TimePickerEndTimeCalendar.Time.Value.Seconds);
                         // Navigation objects are cleared so only the Oid values chosen above are
                         // sent to the server.
                         viewModel.Setting.DefaultReminderNavigation = null;

@@ -139,7 +139,7 @@ namespace Dorrimex.Maui.Views.Staff
                             viewmodel.Staff.StaffGroupNavigation = null;
                             viewmodel.Staff.Birthday = this.DatePickerBirthday.Date;
 
-                            Role role = this.ComboBoxRole.SelectedItem as Role;
+                            NorroLor.Role role = this.ComboBoxRole.SelectedItem as NorroLor.Role;
 
                             if (role != null)
                             {

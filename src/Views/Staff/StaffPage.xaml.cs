@@ -1,3 +1,4 @@
+using Dorrimex.Maui.Resources.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,8 +56,8 @@ public partial class StaffPage
                 else
                 {
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName,
-                        Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName,
+                        AppResources.NoInternet, AppResources.OK);
                 }
 
                 // Marked loaded even when offline or when LoadData returned false, so the page
@@ -86,8 +87,8 @@ public partial class StaffPage
         else
         {
             BusyIndicator1.IsRunning = false;
-            await DisplayAlert(Resources.Strings.AppResources.AppName,
-                Resources.Strings.AppResources.CreateNotAuthorized, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.AppName,
+                AppResources.CreateNotAuthorized, AppResources.OK);
         }
     }
 
@@ -137,16 +138,16 @@ public partial class StaffPage
                 {
                     BusyIndicator1.IsRunning = false;
 
-                    await DisplayAlert(Resources.Strings.AppResources.AppName,
-                        Resources.Strings.AppResources.NoDataExport, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName,
+                        AppResources.NoDataExport, AppResources.OK);
                 }
             }
             else
             {
                 BusyIndicator1.IsRunning = false;
 
-                await DisplayAlert(Resources.Strings.AppResources.AppName,
-                    Resources.Strings.AppResources.ExportNotAuthorized, Resources.Strings.AppResources.OK);
+                await DisplayAlert(AppResources.AppName,
+                    AppResources.ExportNotAuthorized, AppResources.OK);
             }
         }
         catch (Exception exception)
@@ -154,7 +155,7 @@ public partial class StaffPage
             BusyIndicator1.IsRunning = false;
 
             string error = await AppHelper.CheckError(exception);
-            await DisplayAlert(Resources.Strings.AppResources.Error, error, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 
@@ -242,9 +243,9 @@ public partial class StaffPage
                         {
                             var menuItem = (MenuItem)sender;
 
-                            bool answer = await DisplayAlert(Resources.Strings.AppResources.AppName,
-                                Resources.Strings.AppResources.DeleteText,
-                                Resources.Strings.AppResources.Yes, Resources.Strings.AppResources.No);
+                            bool answer = await DisplayAlert(AppResources.AppName,
+                                AppResources.DeleteText,
+                                AppResources.Yes, AppResources.No);
 
                             if (answer)
                             {
@@ -257,7 +258,7 @@ public partial class StaffPage
 
                                 // The audit entry is written only after Delete completes, using
                                 // the deleted item's Oid.
-                                await AuthenticationService.Audit(Resources.Strings.AppResources.Staff,
+                                await AuthenticationService.Audit(AppResources.Staff,
                                     (int)AuditActionEnum.Delete, item.Oid);
 
                                 // Reloads from the source rather than removing the item locally,
@@ -266,8 +267,8 @@ public partial class StaffPage
 
                                 IsBusy = false;
                                 BusyIndicator1.IsRunning = false;
-                                await DisplayAlert(Resources.Strings.AppResources.AppName,
-                                    Resources.Strings.AppResources.DeleteSuccess, Resources.Strings.AppResources.OK);
+                                await DisplayAlert(AppResources.AppName,
+                                    AppResources.DeleteSuccess, AppResources.OK);
                             }
                             else
                             {
@@ -279,24 +280,24 @@ public partial class StaffPage
                         {
                             IsBusy = false;
                             BusyIndicator1.IsRunning = false;
-                            await DisplayAlert(Resources.Strings.AppResources.AppName,
-                                Resources.Strings.AppResources.DeleteNotAuthorized, Resources.Strings.AppResources.OK);
+                            await DisplayAlert(AppResources.AppName,
+                                AppResources.DeleteNotAuthorized, AppResources.OK);
                         }
                     }
                     else
                     {
                         IsBusy = false;
                         BusyIndicator1.IsRunning = false;
-                        await DisplayAlert(Resources.Strings.AppResources.AppName,
-                            Resources.Strings.AppResources.RemoveAll, Resources.Strings.AppResources.OK);
+                        await DisplayAlert(AppResources.AppName,
+                            AppResources.RemoveAll, AppResources.OK);
                     }
                 }
                 else
                 {
                     IsBusy = false;
                     BusyIndicator1.IsRunning = false;
-                    await DisplayAlert(Resources.Strings.AppResources.AppName,
-                        Resources.Strings.AppResources.NoInternet, Resources.Strings.AppResources.OK);
+                    await DisplayAlert(AppResources.AppName,
+                        AppResources.NoInternet, AppResources.OK);
                 }
             }
         }
@@ -306,7 +307,7 @@ public partial class StaffPage
             BusyIndicator1.IsRunning = false;
 
             string error = await AppHelper.CheckError(exception);
-            await DisplayAlert(Resources.Strings.AppResources.Error, error, Resources.Strings.AppResources.OK);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 }

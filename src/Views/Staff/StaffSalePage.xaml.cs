@@ -66,8 +66,8 @@ namespace Dorrimex.Maui.Views.Staff
             {
                 // Start is set to midnight and End to 23:59:59, so a single day counts as a valid
                 // range. For example, a start and end of the 3rd give an End 23:59:59 after Start.
-                DateTime Start = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-                DateTime End = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+                DateTime Start = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+                DateTime End = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
                 // CompareTo returns 1 only when End is later than Start. Because End is pushed to
                 // the last second of its day, a start date equal to the end date still passes.
                 if (End.CompareTo(Start) == 1)

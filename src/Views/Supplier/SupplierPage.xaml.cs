@@ -1,4 +1,4 @@
-using static DorleVo.Data.Enums;
+using DorleVo.Data.Enums;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;

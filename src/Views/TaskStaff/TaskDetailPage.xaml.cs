@@ -210,7 +210,7 @@ public partial class TaskDetailPage : ContentPage
                         }
 
                         // Set selected staff.
-                        Staff staff = this.ComboBoxStaff.SelectedItem as Staff;
+                        NorroLor.Staff staff = this.ComboBoxStaff.SelectedItem as NorroLor.Staff;
 
                         if (staff != null)
                         {

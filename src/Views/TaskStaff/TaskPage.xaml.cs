@@ -6,9 +6,7 @@ using Syncfusion.Maui.Scheduler;
 using NorroLor;
 using Dorrimex.Maui.Models.Report;
 using Dorrimex.Maui.Helpers;
-using Dorrimex.Maui.Models.DataVisual;
 using Syncfusion.Maui.Charts;
-using Dorrimex.Maui.ViewModels.ReportViewModels;
 
 namespace Dorrimex.Maui.Views.TaskStaff;
 
@@ -167,8 +165,8 @@ public partial class TaskPage : ContentPage
         {
             // Both picker dates are rebuilt with fixed times, so the query always spans whole days
             // whatever time the pickers hold.
-            var matrixStart = new DateTime(DatePickerStart.Date.Year, DatePickerStart.Date.Month, DatePickerStart.Date.Day, 0, 0, 0);
-            var matrixEnd = new DateTime(DatePickerEnd.Date.Year, DatePickerEnd.Date.Month, DatePickerEnd.Date.Day, 23, 59, 59);
+            var matrixStart = new DateTime(DatePickerStart.Date.Value.Year, DatePickerStart.Date.Value.Month, DatePickerStart.Date.Value.Day, 0, 0, 0);
+            var matrixEnd = new DateTime(DatePickerEnd.Date.Value.Year, DatePickerEnd.Date.Value.Month, DatePickerEnd.Date.Value.Day, 23, 59, 59);
 
             // CompareTo returns 1 only when the end is strictly later than the start. Because the
             // end is pinned to 23:59:59 and the start to 00:00:00, a single-day range such as 3

@@ -78,16 +78,16 @@ public partial class TaskSummaryPage
         {
             // The time of day is discarded so the range always runs from midnight of the start to
             // the last second of the end date.
-            DateTime DateStart = new DateTime(DatePickerStart.Date.Year,
-                                              DatePickerStart.Date.Month,
-                                              DatePickerStart.Date.Day,
+            DateTime DateStart = new DateTime(DatePickerStart.Date.Value.Year,
+                                              DatePickerStart.Date.Value.Month,
+                                              DatePickerStart.Date.Value.Day,
                                               0,
                                               0,
                                               0);
 
-            DateTime DateEnd = new DateTime(DatePickerEnd.Date.Year,
-                                            DatePickerEnd.Date.Month,
-                                            DatePickerEnd.Date.Day,
+            DateTime DateEnd = new DateTime(DatePickerEnd.Date.Value.Year,
+                                            DatePickerEnd.Date.Value.Month,
+                                            DatePickerEnd.Date.Value.Day,
                                             23,
                                             59,
                                             59);

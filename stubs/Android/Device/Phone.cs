@@ -32,6 +32,7 @@ public sealed partial class Phone : IDisposable
         loop = new MainLoop(this);
         DispatcherProvider.SetCurrent(loop);
         Essentials.Set(this);
+        DependencyService.RegisterSingleton<IFontNamedSizeService>(new FontSizes());
         Run(() =>
         {
             var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
@@ -51,8 +52,9 @@ public sealed partial class Phone : IDisposable
     }
 
     /// <summary>The page on top: the last modal page, else the Shell's current page.</summary>
-    public Page Page => Run(() => Window.Navigation.ModalStack.LastOrDefault()
-        ?? (Window.Page is Shell shell ? shell.CurrentPage : Window.Page)!);
+    public Page Page => Run(Top);
+
+    Page Top() => Window.Navigation.ModalStack.LastOrDefault() ?? (Window.Page is Shell shell ? shell.CurrentPage : Window.Page)!;
 
     /// <summary>Runs code on the main loop and waits for its result.</summary>
     public T Run<T>(Func<T> f)
@@ -83,6 +85,7 @@ public sealed partial class Phone : IDisposable
             return;
         foreach (var page in Window.Navigation.ModalStack.Prepend(Window.Page))
             Attach(page);
+        Attach(CommunityToolkit.Maui.Views.Popup.Current);
     }
 
     void Attach(Element? e)
@@ -93,6 +96,7 @@ public sealed partial class Phone : IDisposable
             e.Handler = new NullHandler(context);
         if (e is Shell shell)
         {
+            (shell.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent();
             Attach(shell.CurrentPage);
             if (shell.FlyoutBehavior != FlyoutBehavior.Disabled)
                 Attach(shell.FlyoutFooter as Element);
@@ -110,7 +114,7 @@ public sealed partial class Phone : IDisposable
         Ask(new Dialog("actions", a.Title, null, a.Buttons.Append(a.Destruction).Append(a.Cancel).Where(b => b != null).ToArray()!, null));
 
     Task<string?> Prompt(Page page, PromptArguments a) =>
-        Ask(new Dialog("prompt", a.Title, a.Message, new[] { a.Accept, a.Cancel }, a.InitialValue ?? a.Placeholder));
+        Ask(new Dialog("prompt", a.Title, a.Message, new[] { a.Accept, a.Cancel }, a.InitialValue ?? ""));
 
     Task<string?> Ask(Dialog d)
     {
@@ -119,7 +123,7 @@ public sealed partial class Phone : IDisposable
     }
 
     /// <summary>Answers the oldest open dialog: with a button's text, or for a prompt with the text typed (its cancel button gives null).</summary>
-    public void Answer(string text)
+    public void Answer(string text) => Run(() =>
     {
         var d = Dialogs.FirstOrDefault() ?? throw new InvalidOperationException("no dialog is open");
         string? answer = d.Buttons.FirstOrDefault(b => string.Equals(b, text, StringComparison.OrdinalIgnoreCase));
@@ -128,8 +132,8 @@ public sealed partial class Phone : IDisposable
         else if (answer is null)
             throw new InvalidOperationException($"the dialog has no button '{text}'");
         Dialogs.Remove(d);
-        Run(() => d.Answer.SetResult(answer));
-    }
+        d.Answer.SetResult(answer);
+    });
 
     public sealed record Dialog(string Kind, string? Title, string? Message, string[] Buttons, string? Input)
     {
@@ -145,28 +149,40 @@ public sealed partial class Phone : IDisposable
         readonly Stopwatch clock = Stopwatch.StartNew();
         long lastWork;
         bool busy;
-        int requests;
+        int operations;
+        static int requests;
+
+        // Counts the web requests under way in the process (HttpClient's diagnostic events).
+        static MainLoop() => DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(l =>
+        {
+            if (l.Name == "HttpHandlerDiagnosticListener")
+                l.Subscribe(new Observer<KeyValuePair<string, object?>>(e =>
+                {
+                    if (e.Key.EndsWith(".Start")) Interlocked.Increment(ref requests);
+                    else if (e.Key.EndsWith(".Stop")) Interlocked.Decrement(ref requests);
+                }), (_, _, _) => true);
+        }));
 
         public MainLoop(Phone phone)
         {
             this.phone = phone;
-            DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(l =>
-            {
-                if (l.Name == "HttpHandlerDiagnosticListener")
-                    l.Subscribe(new Observer<KeyValuePair<string, object?>>(e =>
-                    {
-                        if (e.Key.EndsWith(".Start")) Interlocked.Increment(ref requests);
-                        else if (e.Key.EndsWith(".Stop")) Interlocked.Decrement(ref requests);
-                        lastWork = clock.ElapsedMilliseconds;
-                    }), (_, _, _) => true);
-            }));
             thread = new Thread(Loop) { IsBackground = true, Name = "main" };
             thread.Start();
         }
 
         public bool IsCurrent => Thread.CurrentThread == thread;
 
-        public bool Quiet(int ms) => queue.Count == 0 && !busy && requests <= 0 && clock.ElapsedMilliseconds - lastWork >= ms;
+        // Nothing queued or running, no web request under way, and every async handler done or waiting for the person.
+        public bool Quiet(int ms) => queue.Count == 0 && !busy && requests <= 0 && clock.ElapsedMilliseconds - lastWork >= ms
+            && (operations <= 0 || phone.Dialogs.Count > 0 || CommunityToolkit.Maui.Views.Popup.Current != null);
+
+        public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+        public override void OperationCompleted()
+        {
+            Interlocked.Decrement(ref operations);
+            lastWork = clock.ElapsedMilliseconds;
+        }
 
         void Loop()
         {
@@ -190,7 +206,7 @@ public sealed partial class Phone : IDisposable
         void Do(Action work)
         {
             try { work(); }
-            catch (Exception ex) { lock (phone.Log) phone.Log.Add("crash: " + ex); }
+            catch (Exception ex) { lock (phone.Log) phone.Log.Add("crash: " + string.Join("\n", ex.ToString().Split('\n').Take(3))); }
             lastWork = clock.ElapsedMilliseconds;
         }
 
@@ -257,6 +273,16 @@ public sealed partial class Phone : IDisposable
         public void DisconnectHandler() => VirtualView = null;
         public Size GetDesiredSize(double widthConstraint, double heightConstraint) => Size.Zero;
         public void PlatformArrange(Rect frame) { }
+    }
+
+    // Android's named font sizes, which XAML's FontSize="Large" and the like look up.
+    sealed class FontSizes : IFontNamedSizeService
+    {
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10, NamedSize.Medium => 17, NamedSize.Large => 22, NamedSize.Body or NamedSize.Subtitle => 16,
+            NamedSize.Caption => 12, NamedSize.Title => 24, NamedSize.Header => 96, _ => 14,
+        };
     }
 
     // The app's services plus the keyed dialog hooks MAUI's AlertManager looks for.

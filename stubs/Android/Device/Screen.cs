@@ -2,15 +2,20 @@
 using System.Collections;
 using System.Globalization;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
+using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Internals;
+using Syncfusion.Maui.Charts;
+using Syncfusion.Maui.Scheduler;
+using ZXing.Net.Maui.Controls;
 
 namespace DeviceHost;
 
 public sealed partial class Phone
 {
     readonly Dictionary<string, object> targets = new(StringComparer.OrdinalIgnoreCase);
-    readonly Dictionary<object, Dictionary<object, View>> rows = new();
+    readonly ConditionalWeakTable<BindableObject, Dictionary<object, View>> rows = new();
     static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
     /// <summary>Carries out one command (see README) and returns the screen it leaves.</summary>
@@ -49,6 +54,8 @@ public sealed partial class Phone
     void Execute(string line)
     {
         var (verb, target, rest) = Split(line);
+        if (Dialogs.Count > 0 && verb is not ("answer" or ""))
+            throw new InvalidOperationException("a dialog is open: answer it first");
         switch (verb)
         {
             case "": break;
@@ -57,13 +64,15 @@ public sealed partial class Phone
                 if (Window.Navigation.ModalStack.Count > 0) _ = Window.Navigation.PopModalAsync();
                 else ((IWindow)Window).BackButtonClicked();
                 break;
-            case "go": _ = Go(target); break;
+            case "go" when !Menu(): throw new InvalidOperationException("there is no menu here");
+            case "go": Go(target).ContinueWith(g => { lock (Log) Log.Add("! " + g.Exception!.InnerException!.Message); }, TaskContinuationOptions.OnlyOnFaulted); break;
             case "scan": Scan(target); break;
             default:
                 Render();
                 var t = Target(target);
                 switch (verb)
                 {
+                    case "tap" when t is SfScheduler scheduler: scheduler.Tap(DateTime.Parse(rest, CultureInfo.InvariantCulture)); break;
                     case "tap": Tap(t); break;
                     case "type": Type(t, rest); break;
                     case "pick": Pick(t, rest); break;
@@ -99,18 +108,22 @@ public sealed partial class Phone
         : targets.Values.FirstOrDefault(v => string.Equals(Text(v), target, StringComparison.OrdinalIgnoreCase))
         ?? throw new InvalidOperationException($"nothing on screen is called '{target}'");
 
+    // The flyout menu: an entry by its title, or a route.
     async Task Go(string route)
     {
         var shell = (Shell)Window.Page!;
         var content = shell.Items.SelectMany(i => i.Items).SelectMany(s => s.Items)
-            .FirstOrDefault(c => string.Equals(c.Title, route, StringComparison.OrdinalIgnoreCase));
+            .FirstOrDefault(c => c.IsVisible && string.Equals(c.Title, route, StringComparison.OrdinalIgnoreCase));
         if (content != null) shell.CurrentItem = content;
         else await shell.GoToAsync(route);
     }
 
+    // The camera: the scanner view on screen (in the open popup or on the page) sees the code.
     void Scan(string code)
     {
-        throw new InvalidOperationException("no camera is open");
+        Render();
+        var camera = targets.Values.OfType<CameraBarcodeReaderView>().FirstOrDefault() ?? throw new InvalidOperationException("no camera is open");
+        camera.Detect(code);
     }
 
     void Tap(object t)
@@ -118,10 +131,9 @@ public sealed partial class Phone
         switch (t)
         {
             case Row row:
-                var tappable = Tree(row.View).FirstOrDefault(v => Taps(v).Any());
-                if (tappable != null) Tap(tappable);
-                else if (row.List is SearchHandler search) ((ISearchHandlerController)search).ItemSelected(row.Item);
-                else if (row.List is SelectableItemsView list) list.SelectedItem = row.Item;
+                if (row.List is SearchHandler search) ((ISearchHandlerController)search).ItemSelected(row.Item);
+                else if (row.List is SelectableItemsView { SelectionMode: not SelectionMode.None } list) list.SelectedItem = row.Item;
+                else Tap(Visible(row.View).FirstOrDefault(v => Taps(v).Any()) ?? throw new InvalidOperationException("nothing happens on a tap there"));
                 break;
             case MenuItem item: ((IMenuItemController)item).Activate(); break;
             case VisualElement { IsEnabled: false }: throw new InvalidOperationException("it is disabled");
@@ -135,7 +147,9 @@ public sealed partial class Phone
                             typeof(TapGestureRecognizer).GetMethod("SendTapped", Any)!.Invoke(tap, new object?[] { v, null });
                         return;
                     }
-                if (e.GetType().GetField("Clicked", Any) is { } clicked)
+                if (e.GetType().GetProperty("IsChecked") is { } check)
+                    check.SetValue(e, !(check.GetValue(e) as bool? ?? false));
+                else if (e.GetType().GetField("Clicked", Any) is { } clicked)
                     (clicked.GetValue(e) as EventHandler)?.Invoke(e, EventArgs.Empty);
                 else throw new InvalidOperationException("nothing happens on a tap there");
                 break;
@@ -191,11 +205,11 @@ public sealed partial class Phone
     {
         if (t is Row row)
         {
-            var swipe = Tree(row.View).OfType<SwipeView>().FirstOrDefault() ?? throw new InvalidOperationException("the row does not swipe");
+            var swipe = Visible(row.View).OfType<SwipeView>().FirstOrDefault() ?? throw new InvalidOperationException("the row does not swipe");
             var items = new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }.SelectMany(s => s).OfType<SwipeItem>();
-            var hit = items.FirstOrDefault(s => string.Equals(s.Text, item, StringComparison.OrdinalIgnoreCase))
+            var hit = items.FirstOrDefault(s => string.Equals(Caption(s), item, StringComparison.OrdinalIgnoreCase) || item == "" && items.Count() == 1)
                 ?? throw new InvalidOperationException($"the row has no swipe item '{item}'");
-            ((ISwipeItem)hit).OnInvoked();
+            ((Microsoft.Maui.Controls.ISwipeItem)hit).OnInvoked();
         }
         else
         {
@@ -213,28 +227,39 @@ public sealed partial class Phone
     {
         targets.Clear();
         var sb = new StringBuilder();
-        var page = Window.Navigation.ModalStack.LastOrDefault() ?? (Window.Page is Shell s ? s.CurrentPage : Window.Page)!;
+        var page = Top();
         var shell = Window.Page as Shell;
-        sb.Append($"== {page.Title} ==");
-        if (shell != null && page == shell.CurrentPage) sb.Append("  ").Append(shell.CurrentState?.Location);
-        if (page.IsBusy) sb.Append("  (busy)");
+        sb.Append($"== {(string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title)} ==");
+        if (shell != null && !shell.Navigation.ModalStack.Contains(page)) sb.Append("  ").Append(shell.CurrentState?.Location);
+        if (page.IsBusy || Visible(page).Any(e => e is ActivityIndicator { IsRunning: true })) sb.Append("  (busy)");
         sb.AppendLine();
-        if (shell != null && page == shell.CurrentPage && Shell.GetFlyoutBehavior(page) != FlyoutBehavior.Disabled && shell.FlyoutBehavior != FlyoutBehavior.Disabled)
-            sb.AppendLine("menu: " + string.Join(", ", shell.Items.SelectMany(i => i.Items).SelectMany(x => x.Items)
-                .Where(c => c.IsVisible && c.FlyoutItemIsVisible && c.Parent is BaseShellItem { IsVisible: true } && c.Parent.Parent is BaseShellItem { IsVisible: true })
-                .Select(c => c.Title)));
+        bool menu = Menu();
+        if (menu)
+            sb.AppendLine("menu: " + string.Join(", ", shell!.Items.SelectMany(i => i.Items).SelectMany(x => x.Items)
+                .Where(c => c.IsVisible && c.FlyoutItemIsVisible && c.Parent is BaseShellItem { IsVisible: true } && c.Parent.Parent is BaseShellItem { IsVisible: true, FlyoutItemIsVisible: true })
+                .Select(c => c.Title).Where(t => !string.IsNullOrEmpty(t))));
         var tools = page.ToolbarItems.Where(i => i.IsEnabled).ToList();
         if (tools.Count > 0)
             sb.AppendLine("toolbar: " + string.Join(", ", tools.Select(i => $"[{Name(i, i.Text)}]")));
         if (shell != null && page == shell.CurrentPage && Shell.GetSearchHandler(page) is { } search && search.SearchBoxVisibility != SearchBoxVisibility.Hidden)
-            Describe(sb, search, "");
+            DescribeSearch(sb, search);
         foreach (var e in Visible(page)) Describe(sb, e, "");
-        if (shell != null && page == shell.CurrentPage && shell.FlyoutBehavior != FlyoutBehavior.Disabled && shell.FlyoutFooter is Element footer)
+        if (menu && shell!.FlyoutFooter is Element footer)
             foreach (var e in Visible(footer)) Describe(sb, e, "menu ");
+        if (Popup.Current is { } popup)
+        {
+            sb.AppendLine("popup:");
+            targets.Clear();
+            foreach (var e in Visible(popup)) Describe(sb, e, "  ");
+        }
         foreach (var d in Dialogs)
-            sb.AppendLine($"{d.Kind}: {d.Title} | {d.Message} {string.Concat(d.Buttons.Select(b => $"[{b}]"))}".Replace(" |  ", " "));
+            sb.AppendLine($"{d.Kind}: {d.Title} | {d.Message?.TrimEnd()} {string.Concat(d.Buttons.Select(b => $"[{b}]"))}".Replace(" |  ", " "));
         return sb.ToString();
     }
+
+    // Whether the flyout menu can be opened here (not on the sign-in page, not over a modal page).
+    bool Menu() => Window.Page is Shell shell && shell.Navigation.ModalStack.Count == 0 && shell.CurrentItem is { } current
+        && new BindableObject[] { Top(), current.CurrentItem.CurrentItem, current.CurrentItem, current, shell }.All(b => Shell.GetFlyoutBehavior(b) != FlyoutBehavior.Disabled);
 
     // The elements a person sees, pre-order; lists are shown as rows.
     static IEnumerable<Element> Visible(Element e)
@@ -249,7 +274,17 @@ public sealed partial class Phone
                 yield return d;
     }
 
-    static IEnumerable<Element> Tree(Element e) => Visible(e);
+    void DescribeSearch(StringBuilder sb, SearchHandler search)
+    {
+        targets["search"] = search;
+        sb.AppendLine($"search: \"{search.Query}\" ({search.Placeholder})");
+        var found = Rows(search);
+        for (int i = 0; i < found.Count; i++)
+        {
+            targets[$"search[{i}]"] = found[i];
+            sb.AppendLine($"  [{i}] {Text(found[i])}");
+        }
+    }
 
     string Name(Element e, string? text)
     {
@@ -270,28 +305,35 @@ public sealed partial class Phone
                 for (int i = 0; i < rows.Count; i++)
                 {
                     targets[$"{name}[{i}]"] = rows[i];
-                    var swipes = Tree(rows[i].View).OfType<SwipeView>().SelectMany(s => new[] { s.LeftItems, s.RightItems }.SelectMany(x => x)).OfType<SwipeItem>().Select(x => x.Text).ToList();
+                    var swipes = Visible(rows[i].View).OfType<SwipeView>().SelectMany(s => new[] { s.LeftItems, s.RightItems }.SelectMany(x => x)).OfType<SwipeItem>().Select(Caption).ToList();
                     sb.AppendLine($"{indent}  [{i}] {Text(rows[i])}{(swipes.Count > 0 ? "  (swipe: " + string.Join(", ", swipes) + ")" : "")}");
                 }
                 if (rows.Count == 0 && list.EmptyView is string empty) sb.AppendLine($"{indent}  ({empty})");
                 else if (rows.Count == 0 && list.EmptyView is Element emptyView)
                     foreach (var v in Visible(emptyView)) Describe(sb, v, indent + "  ");
                 break;
-            case SearchHandler search:
-                string id = Name(search, null);
-                sb.AppendLine($"{indent}{id}: search \"{search.Query}\" ({search.Placeholder})");
-                var found = Rows(search);
-                for (int i = 0; i < found.Count; i++)
-                {
-                    targets[$"{id}[{i}]"] = found[i];
-                    sb.AppendLine($"{indent}  [{i}] {Text(found[i])}");
-                }
+            case SfScheduler scheduler:
+                sb.AppendLine($"{indent}{Name(scheduler, null)}: calendar [tap a time]");
+                var map = scheduler.AppointmentMapping;
+                foreach (var a in Items(scheduler.AppointmentsSource ?? Array.Empty<object>()))
+                    sb.AppendLine($"{indent}  {Get(a, map.StartTime):yyyy-MM-dd HH:mm}-{Get(a, map.EndTime):HH:mm} {Get(a, map.Subject)}");
+                break;
+            case SfCartesianChart chart:
+                sb.AppendLine($"{indent}{Name(chart, null)}: chart");
+                foreach (var series in chart.Series.OfType<XYDataSeries>())
+                    sb.AppendLine($"{indent}  {series.Label}: " + string.Join(", ", Items(series.ItemsSource ?? Array.Empty<object>())
+                        .Select(p => $"{Get(p, series.XBindingPath)}={Get(p, series.YBindingPath)}")));
+                break;
+            case CameraBarcodeReaderView camera:
+                sb.AppendLine($"{indent}{Name(camera, null)}: camera{(camera.IsDetecting ? " [scan]" : "")}");
                 break;
             default:
                 var value = Value(e);
                 bool tappable = Taps(e).Any() || e is IButtonController || e.GetType().GetEvent("Clicked") != null;
-                if (value is null && !tappable || value is null && !named && e is not View)
+                if (value is null && !tappable)
                     break;
+                value ??= Visible(e).Select(v => v is Label l ? Text(l) : null).Concat(Visible(e).Select(v => v is Image { Source: FileImageSource f } ? f.File : null))
+                    .FirstOrDefault(t => !string.IsNullOrEmpty(t)) is { } caption ? $"\"{caption}\"" : null;
                 if (!named && !tappable && e is Label)
                     break;
                 var hint = e.Parent?.GetType().GetProperty("Hint")?.GetValue(e.Parent) as string ?? (e as InputView)?.Placeholder;
@@ -309,11 +351,13 @@ public sealed partial class Phone
         switch (e)
         {
             case Entry { IsPassword: true } p: return $"\"{new string('*', p.Text?.Length ?? 0)}\"";
+            case InputView i: return $"\"{i.Text}\"";
             case Picker p: return $"\"{(p.SelectedIndex < 0 ? "" : p.Items[p.SelectedIndex])}\" (pick: {Options(p.Items)})";
             case DatePicker d: return d.Date?.ToString("yyyy-MM-dd");
             case TimePicker t: return t.Time?.ToString(@"hh\:mm");
             case Switch s: return s.IsToggled ? "[on]" : "[off]";
             case Image: return null;
+            case ImageButton { Source: FileImageSource f }: return $"\"{f.File}\"";
         }
         var type = e.GetType();
         if (type.GetProperty("SelectedItem") != null && type.GetProperty("ItemsSource") != null)
@@ -331,31 +375,29 @@ public sealed partial class Phone
         return text is null ? null : $"\"{text}\"";
     }
 
+    static string? Caption(SwipeItem s) => string.IsNullOrEmpty(s.Text) ? (s.IconImageSource as FileImageSource)?.File : s.Text;
+
     static string Options(IList<string> options) =>
         string.Join(", ", options.Take(12)) + (options.Count > 12 ? $", … {options.Count - 12} more" : "");
 
     static string? Text(object e) => e switch
     {
-        Row row => string.Join(" | ", Tree(row.View).Select(v => v is Label l ? Text(l) : null).Where(t => !string.IsNullOrEmpty(t))),
+        Row row => string.Join(" | ", Visible(row.View).Select(v => v is Label l ? Text(l) : null).Where(t => !string.IsNullOrEmpty(t))),
         Label { FormattedText: { } f } => string.Concat(f.Spans.Select(s => s.Text)),
         MenuItem m => m.Text,
         _ => e.GetType().GetProperty("Text")?.GetValue(e) as string,
     };
 
     static List<object> Items(object e) =>
-        (e.GetType().GetProperty("ItemsSource")?.GetValue(e) as IEnumerable)?.Cast<object>().ToList() ?? new();
+        ((e as IEnumerable ?? e.GetType().GetProperty("ItemsSource")?.GetValue(e)) as IEnumerable)?.Cast<object>().ToList() ?? new();
 
-    static string Display(object list, object item)
-    {
-        var path = list.GetType().GetProperty("DisplayMemberPath")?.GetValue(list) as string;
-        object? v = item;
-        foreach (var p in (path ?? "").Split('.', StringSplitOptions.RemoveEmptyEntries))
-            v = v?.GetType().GetProperty(p)?.GetValue(v);
-        return v?.ToString() ?? "";
-    }
+    static object? Get(object item, string? path) => path is null ? null : item.GetType().GetProperty(path)?.GetValue(item);
+
+    static string Display(object list, object item) =>
+        (list.GetType().GetProperty("DisplayMemberPath")?.GetValue(list) is string path ? Get(item, path) : item)?.ToString() ?? "";
 
     // Each list row drawn from its item template, kept while its item stays in the list.
-    List<Row> Rows(Element list)
+    List<Row> Rows(BindableObject list)
     {
         var template = list switch { ItemsView v => v.ItemTemplate, SearchHandler s => s.ItemTemplate, _ => null };
         if (!rows.TryGetValue(list, out var old)) old = new();
@@ -369,16 +411,15 @@ public sealed partial class Phone
                 var t = template is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : template;
                 view = t?.CreateContent() as View ?? new Label { Text = item.ToString() };
                 view.BindingContext = item;
-                list.AddLogicalChild(view);
-                view.Handler ??= new NullHandler(context);
-                foreach (var child in Tree(view)) child.Handler ??= new NullHandler(context);
+                (list as Element)?.AddLogicalChild(view);
+                foreach (var child in Visible(view)) child.Handler ??= new NullHandler(context);
             }
             now[item] = view;
             result.Add(new Row(list, item, view));
         }
         foreach (var gone in old.Where(o => !now.ContainsKey(o.Key)))
-            list.RemoveLogicalChild(gone.Value);
-        rows[list] = now;
+            (list as Element)?.RemoveLogicalChild(gone.Value);
+        rows.AddOrUpdate(list, now);
         return result;
     }
 }

@@ -1,0 +1,26 @@
+extern alias api;
+using DeviceHost;
+using Dorrimex.Maui.Helpers;
+using Dorrimex.Maui.ViewModels;
+using Xunit;
+
+namespace Dorrimex.Maui.Tests;
+
+// Jobs behind sign-in begin behind the expiry check: a new account, marked paid through the stand-in's own
+// in-process call, then signed in through SignInPage on the device.
+static class Session
+{
+    public static async Task<Phone> SignInPaidAsync()
+    {
+        await ApiTests.Server.Value;
+        string email = $"{Guid.NewGuid():N}@shop.test";
+        Assert.True(await NewAccountViewModel.CreateAccount(email, "Ann", "Ann's Pets", "secret1"));
+        await SignInViewModel.Authenticate(email, UserHelper.GenerateHash("secret1", "<PASSWORD_SALT>"));
+        api::Api.ApiServer.Store.MarkPaid(AuthenticationService.AuthenticatedUser.Company);
+        var phone = new Phone();
+        phone.Do("type EntryEmail " + email);
+        phone.Do("type EntryPassword secret1");
+        phone.Do("tap ButtonSignIn");
+        return phone;
+    }
+}
