@@ -117,7 +117,7 @@ public class RoleDetailViewModel : BaseViewModel, IQueryAttributable
             }
             else
             {
-                AllPermissions = new List<Permission>();
+                AllPermissions = CompanyPermissions = new List<Permission>();
                 return new List<Permission>();
             }
             

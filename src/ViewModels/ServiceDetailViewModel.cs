@@ -68,6 +68,7 @@ public class ServiceDetailViewModel : BaseViewModel, IQueryAttributable
             service.RecordedOn = DateTime.UtcNow;
             service.Operation = 1;
             await WebApiService.Client.PutServiceAsync(service.Oid, service);
+            InMemoryDataService.Services = null;
             return true;
         }
         catch

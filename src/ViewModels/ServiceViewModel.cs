@@ -54,6 +54,7 @@ public class ServiceViewModel : BaseViewModel
             service.RecordedOn = DateTime.UtcNow;
             service.Operation = 1;
             await WebApiService.Client.PutServiceAsync(service.Oid, service);
+            InMemoryDataService.Services = null;
             return true;
         }
         catch

@@ -45,6 +45,13 @@ public class Store
     /// <summary>Notifications (e-mails, texts) the server was asked to send, in order.</summary>
     public List<NotificationDTO> Notifications { get; } = new();
 
+    /// <summary>The backend's own AuditEvent lookup (the codes the app audits with), for which the app has no asset.</summary>
+    public Store()
+    {
+        foreach (var (oid, name) in new[] { (1, "Insert"), (2, "Update"), (3, "Delete"), (4, "Void") })
+            Add(new AuditEvent { Oid = oid, IsActive = true, Name = name });
+    }
+
     public static Type TypeOf(string name) => Types.GetValueOrDefault(name);
 
     public static object Key(Type type, string oid) => type.GetProperty("Oid").PropertyType == typeof(int) ? int.Parse(oid) : Guid.Parse(oid);
@@ -187,19 +194,19 @@ public class Store
             Add(company);
             Add(location);
             Add(staff);
-            Add(new Setting { Oid = Guid.NewGuid(), IsActive = true, Company = company.Oid, RecordedOn = now });
+            Add(new Setting { Oid = Guid.NewGuid(), IsActive = true, Company = company.Oid, Audit = false, DefaultSearchType = 1, StartTimeCalendar = DateTime.Today.AddHours(8), EndTimeCalendar = DateTime.Today.AddHours(21), RecordedOn = now });
             Add(new StaffLocation { Oid = Guid.NewGuid(), IsActive = true, Company = company.Oid, Staff = staff.Oid, Location = location.Oid, RecordedOn = now });
             accounts[company.Oid] = new Account { Country = a.Country, LastPayment = new DateTimeOffset(DateTime.Today) };
         }
     }
 
-    /// <summary>The signed-in staff user, or null for an unknown e-mail or another password hash.</summary>
+    /// <summary>The signed-in staff user, or null for an unknown e-mail, another password hash or a closed (-1) company.</summary>
     public AuthenticationResponseDTO Authenticate(AuthenticationDTO a)
     {
         lock (gate)
         {
             var staff = StaffByEmail(a.Email);
-            if (staff == null || staff.Password != a.Password || Find(typeof(Company), staff.Company) is not Company company)
+            if (staff == null || staff.Password != a.Password || Find(typeof(Company), staff.Company) is not Company company || company.Status == -1)
                 return null;
             var account = accounts[company.Oid];
             var locations = Rows<StaffLocation>().Where(l => l.IsActive && l.Staff == staff.Oid).Select(l => (StaffLocation)Fill(Clone(l), 1)).ToList();
@@ -251,7 +258,7 @@ public class Store
                 .Where(s => s.SaleNavigation is { IsActive: true, Date: { } d } && d >= start && d <= end).ToList();
     }
 
-    /// <summary>The point-of-sale catalogue: active products (1), services (2), packages (3) and vouchers (4).</summary>
+    /// <summary>The point-of-sale catalogue: active products (1), services (2; HasStock when it uses products), packages (3) and vouchers (4).</summary>
     public List<ItemDTO> Items(Guid company)
     {
         lock (gate)
@@ -260,7 +267,8 @@ public class Store
             return Rows<Product>().Where(p => p.IsActive && p.Company == company)
                     .Select(p => new ItemDTO { ItemType = 1, Oid = p.Oid, Name = p.Name, Barcode = p.Barcode, Price = p.SellPrice, PriceType = p.PriceType, HasStock = p.HasStock })
                 .Concat(Rows<Service>().Where(s => s.IsActive && s.Company == company)
-                    .Select(s => new ItemDTO { ItemType = 2, Oid = s.Oid, Name = s.Name, Price = s.SellPrice, PriceType = s.PriceType }))
+                    .Select(s => new ItemDTO { ItemType = 2, Oid = s.Oid, Name = s.Name, Price = s.SellPrice, PriceType = s.PriceType,
+                        HasStock = Rows<ServiceProduct>().Any(p => p.IsActive && p.Service == s.Oid) }))
                 .Concat(Rows<Package>().Where(p => p.IsActive && p.Company == company)
                     .Select(p => new ItemDTO { ItemType = 3, Oid = p.Oid, Name = p.Name, Price = p.SellPrice, PriceType = p.PriceType, Expiry = p.Expiry, Tax = Tax(p.Tax),
                         SpecialItems = p.SpecialItems, HasChild = Rows<PackageService>().Any(s => s.IsActive && s.Package == p.Oid) }))

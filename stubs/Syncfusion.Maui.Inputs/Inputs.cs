@@ -33,13 +33,31 @@ namespace Syncfusion.Maui.Inputs
         public string? DisplayMemberPath { get; set; }
         public string? TextMemberPath { get; set; }
         public double MaxDropDownHeight { get; set; }
-        public string Text { get; set; } = string.Empty;
+
+        string text = string.Empty;
+
+        /// <summary>The shown text; typed into an editable combo box (then Enter) it selects the first item it matches, or none.</summary>
+        public string Text
+        {
+            get => text;
+            set
+            {
+                text = value;
+                if (this is SfComboBox { IsEditable: true } box && value != "" && !Equals(TextOf(SelectedItem), value))
+                {
+                    SelectedItem = ItemsSource?.Cast<object>().FirstOrDefault(i => TextOf(i) is { } t && (box.TextSearchMode == ComboBoxTextSearchMode.Contains
+                        ? t.Contains(value, StringComparison.OrdinalIgnoreCase) : t.StartsWith(value, StringComparison.OrdinalIgnoreCase)));
+                    text = TextOf(SelectedItem) ?? value;
+                }
+            }
+        }
         public event EventHandler<SelectionChangedEventArgs>? SelectionChanged;
+
+        string? TextOf(object? item) => ((TextMemberPath ?? DisplayMemberPath) is { } path ? item?.GetType().GetProperty(path)?.GetValue(item) : item)?.ToString();
 
         void OnSelectedItemChanged(object? oldItem, object? newItem)
         {
-            string? path = TextMemberPath ?? DisplayMemberPath;
-            Text = (path == null ? newItem : newItem?.GetType().GetProperty(path)?.GetValue(newItem))?.ToString() ?? string.Empty;
+            text = TextOf(newItem) ?? string.Empty;
             SelectionChanged?.Invoke(this, new(newItem == null ? [] : [newItem], oldItem == null ? [] : [oldItem]));
         }
     }

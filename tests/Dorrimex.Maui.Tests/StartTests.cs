@@ -42,5 +42,6 @@ public class StartTests
     {
         using var phone = await Session.SignInPaidAsync();
         Assert.IsType<MainPage>(phone.Page);
+        Assert.Equal("Ann", phone.Run(() => ((Label)phone.Find("LabelUser")).Text));
     }
 }

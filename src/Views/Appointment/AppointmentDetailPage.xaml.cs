@@ -218,6 +218,9 @@ public partial class AppointmentDetailPage : ContentPage
                     if (viewModel.Appointment != null && viewModel.Appointment.Oid != Guid.Empty)
                     {
                         await AppointmentDetailViewModel.Update(viewModel.Appointment);
+                        viewModel.Appointment.CustomerNavigation = customer;
+                        viewModel.Appointment.StaffNavigation = staff;
+                        viewModel.Appointment.ServiceNavigation = service;
 
                         // lastDate holds the local start while Start carries offset zero, so the
                         // comparison is made against that offset-zero value.
@@ -227,7 +230,7 @@ public partial class AppointmentDetailPage : ContentPage
                             await NotificationService.Send(NotificationTypeEnum.AppointmentUpdated, string.Empty, viewModel.Appointment, viewModel.Appointment.CustomerNavigation, viewModel.Appointment.StaffNavigation,
                                                         viewModel.Appointment.ServiceNavigation, viewModel.Appointment.LocationNavigation, null, string.Empty, false);
                         }
-                        else if (status.Oid != lastStatus && status.Code == 1)
+                        else if (status.Oid != lastStatus && status.Code == 6)
                         {
                             lastStatus = status.Oid;
                             await NotificationService.Send(NotificationTypeEnum.AppointmentCanceled, string.Empty, viewModel.Appointment, viewModel.Appointment.CustomerNavigation,
@@ -248,6 +251,7 @@ public partial class AppointmentDetailPage : ContentPage
                            viewModel.Appointment.Oid = Guid.NewGuid();
 
                         await viewModel.New(viewModel.Appointment);
+                        viewModel.Appointment.CustomerNavigation = customer;
 
                         // A reminder is only created for new appointments. When editing, the
                         // reminder picker is disabled in Update.
@@ -293,8 +297,7 @@ public partial class AppointmentDetailPage : ContentPage
             if (ComboBoxReminder.SelectedItem != null)
             {
                 // The customer stored on the appointment and the customer selected in the combo
-                // box must both allow messaging. The first check reads CustomerNavigation, which
-                // may already have been cleared by the save.
+                // box must both allow messaging.
                 if (viewModel.Appointment.Customer.HasValue && viewModel.Appointment.CustomerNavigation != null && viewModel.Appointment.CustomerNavigation.MessageType > 0)
                 {
                     if (ComboBoxReminder.SelectedItem is NorroLor.Interval reminder)
@@ -312,7 +315,7 @@ public partial class AppointmentDetailPage : ContentPage
                                 var date = new DateTime(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day, TimePickerStart.Time.Value.Hours,
                                                      TimePickerStart.Time.Value.Minutes, 0);
 
-                                if (viewModel.Appointment != null && (viewModel.Appointment.Oid == Guid.Empty || viewModel.Appointment.Reminder != reminder.Oid))
+                                if (viewModel.Appointment != null && (viewModel.Appointment.Operation == NorroLor.Operation.New || viewModel.Appointment.Reminder != reminder.Oid))
                                 {
                                     // diff is the number of minutes from now until the start. For
                                     // example, an appointment 90 minutes ahead with a 60-minute

@@ -502,39 +502,39 @@ public partial class CompanyPage : ContentPage
 
         // Check times
 
-        if (TimePickerStartSunday.Time >= TimePickerEndSunday.Time)
+        if (CheckBoxCloseSunday.IsChecked != true && TimePickerStartSunday.Time >= TimePickerEndSunday.Time)
         {
             // CheckTime carries an "@day" placeholder that is replaced with the localized day
             // name.
             message.AppendLine(CheckTime.Replace("@day", Sunday));
         }
 
-        if (TimePickerStartMonday.Time >= TimePickerEndMonday.Time)
+        if (CheckBoxCloseMonday.IsChecked != true && TimePickerStartMonday.Time >= TimePickerEndMonday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Monday));
         }
 
-        if (TimePickerStartTuesday.Time >= TimePickerEndTuesday.Time)
+        if (CheckBoxCloseTuesday.IsChecked != true && TimePickerStartTuesday.Time >= TimePickerEndTuesday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Tuesday));
         }
 
-        if (TimePickerStartWednesday.Time >= TimePickerEndWednesday.Time)
+        if (CheckBoxCloseWednesday.IsChecked != true && TimePickerStartWednesday.Time >= TimePickerEndWednesday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Wednesday));
         }
 
-        if (TimePickerStartThursday.Time >= TimePickerEndThursday.Time)
+        if (CheckBoxCloseThursday.IsChecked != true && TimePickerStartThursday.Time >= TimePickerEndThursday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Thursday));
         }
 
-        if (TimePickerStartFriday.Time >= TimePickerEndFriday.Time)
+        if (CheckBoxCloseFriday.IsChecked != true && TimePickerStartFriday.Time >= TimePickerEndFriday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Friday));
         }
 
-        if (TimePickerStartSaturday.Time >= TimePickerEndSaturday.Time)
+        if (CheckBoxCloseSaturday.IsChecked != true && TimePickerStartSaturday.Time >= TimePickerEndSaturday.Time)
         {
             message.AppendLine(CheckTime.Replace("@day", Saturday));
         }

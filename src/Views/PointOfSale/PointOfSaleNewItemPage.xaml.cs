@@ -324,7 +324,7 @@ public partial class PointOfSaleNewItemPage : ContentPage
 					}
 				}
 			}
-			else if (ComboBoxDiscount.SelectedItem is NorroLor.Discount discount && ComboBoxDiscount.IsVisible == true)
+			if (ComboBoxDiscount.SelectedItem is NorroLor.Discount discount && ComboBoxDiscount.IsVisible == true)
 			{
 				if (discount.Oid != AppHelper.DefaultGuid)
 				{

@@ -33,22 +33,25 @@ public sealed partial class Phone : IDisposable
         DispatcherProvider.SetCurrent(loop);
         Essentials.Set(this);
         DependencyService.RegisterSingleton<IFontNamedSizeService>(new FontSizes());
-        Run(() =>
-        {
-            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-            application.OnCreate();
-            context = new MauiContext(new Services(application.Services, this));
-            ((Element)application.Application).Handler = new NullHandler(context);
-            var activity = new MainActivity();
-            activity.OnCreate(context);
-            Window = (Window)activity.Window!;
-            Window.Handler = new NullHandler(context);
-            IWindow w = Window;
-            w.Created();
-            w.Activated();
-            w.Resumed();
-        });
+        Run(Launch);
         Settle();
+    }
+
+    // Android starts the app: MainApplication, then the launcher MainActivity and its window.
+    void Launch()
+    {
+        var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+        application.OnCreate();
+        context = new MauiContext(new Services(application.Services, this));
+        ((Element)application.Application).Handler = new NullHandler(context);
+        var activity = new MainActivity();
+        activity.OnCreate(context);
+        Window = (Window)activity.Window!;
+        Window.Handler = new NullHandler(context);
+        IWindow w = Window;
+        w.Created();
+        w.Activated();
+        w.Resumed();
     }
 
     /// <summary>The page on top: the last modal page, else the Shell's current page.</summary>

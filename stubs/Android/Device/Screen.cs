@@ -67,6 +67,7 @@ public sealed partial class Phone
             case "go" when !Menu(): throw new InvalidOperationException("there is no menu here");
             case "go": Go(target).ContinueWith(g => { lock (Log) Log.Add("! " + g.Exception!.InnerException!.Message); }, TaskContinuationOptions.OnlyOnFaulted); break;
             case "scan": Scan(target); break;
+            case "restart": ((IWindow)Window).Destroying(); Launch(); break; // the app closed and opened again; Preferences stay
             default:
                 Render();
                 var t = Target(target);
@@ -76,7 +77,7 @@ public sealed partial class Phone
                     case "tap": Tap(t); break;
                     case "type": Type(t, rest); break;
                     case "pick": Pick(t, rest); break;
-                    case "check": Set(t, "IsChecked", rest != "off") ; break;
+                    case "check": Set(t is Row r ? Visible(r.View).First(v => v is Switch || v.GetType().GetProperty("IsChecked") != null) : t, "IsChecked", rest != "off") ; break;
                     case "date": Set(t, "Date", DateTime.Parse(rest, CultureInfo.InvariantCulture)); break;
                     case "time": Set(t, "Time", TimeSpan.Parse(rest, CultureInfo.InvariantCulture)); break;
                     case "swipe": Swipe(t, rest); break;
