@@ -111,6 +111,8 @@ public class SettingsJobTests
         Assert.IsType<SignInPage>(phone.Page);
         Assert.Contains(api::Api.ApiServer.Store.Notifications, n => n.Destination == user.Email && n.Type == (int)NotificationEnum.SuscriptionCloseAccount);
         Assert.Equal(-1, (await WebApiService.Client.GetCompanyAsync(user.Company)).Status);
+        phone.Do("type EntryPassword secret1");
+        Assert.Contains(EmailOrPasswordWrong, phone.Do("tap ButtonSignIn"));
     }
 
     [Fact]
