@@ -127,7 +127,7 @@ public static class NotificationService
 					return filteredNotification.FirstOrDefault();
 				}
 				// Defaults are disabled, so Send neither delivers nor logs them. Receipt is the
-				// one exception below.
+				// one exception below, sent by e-mail as the receipt is e-mail only.
 				NotificationSetting defaultNotification = new NotificationSetting
 				{
 					Body = GetDefaultBody((int)notificationType),
@@ -141,6 +141,7 @@ public static class NotificationService
 				if (notificationType == NotificationTypeEnum.Receipt)
 				{
 					defaultNotification.IsEnabled = true;
+					defaultNotification.MessageType = JsonFileService.GetMessageType((int)MessageTypeEnum.Email).Oid;
 				}
 				return defaultNotification;
 			}

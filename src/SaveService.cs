@@ -11,7 +11,7 @@ namespace Dorrimex.Maui
             try
             {
                 string path = Path.Combine(FileSystem.CacheDirectory, fileName);
-                await File.WriteAllBytesAsync(path, stream.ToArray());
+                File.WriteAllBytes(path, stream.ToArray());
                 await Launcher.OpenAsync(new OpenFileRequest(fileName, new ReadOnlyFile(path, contentType)));
             }
             catch

@@ -25,7 +25,7 @@ namespace DorleVo.Data.Enums
     public enum NotificationTypeEnum
     {
         Reminder = 1, Confirmation, Cancelation, Reschedule, ThankYou, Birthday, CustomerBirthday, PasswordReset, Welcome, Receipt,
-        SalesReceipt, Appointment, AppointmentCanceled, AppointmentUpdated
+        SalesReceipt = Receipt, Appointment = 12, AppointmentCanceled, AppointmentUpdated
     }
 
     public enum OperationEnum { New = 0, None = 0, Update = 1, Delete = 3 }

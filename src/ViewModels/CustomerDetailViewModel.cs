@@ -115,6 +115,7 @@ public class CustomerDetailViewModel : BaseViewModel, IQueryAttributable
             customer.RecordedOn = DateTime.UtcNow;
             customer.Operation = 1;
             await WebApiService.Client.PutCustomerAsync(customer.Oid, customer);
+            InMemoryDataService.Customers = null;
 
 
             return true;

@@ -47,6 +47,7 @@ namespace Dorrimex.Maui.ViewModels
                 customer.RecordedOn = DateTime.UtcNow;
                 customer.Operation = 1;
                 await WebApiService.Client.PutCustomerAsync(customer.Oid, customer);
+                InMemoryDataService.Customers = null;
                 return true;
             }
             catch (Exception ex)

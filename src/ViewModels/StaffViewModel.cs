@@ -38,6 +38,7 @@ namespace Dorrimex.Maui.ViewModels
                 staff.RecordedOn = DateTime.UtcNow;
                 staff.Operation = (int)DorleVo.Data.Enums.OperationTypeEnum.Update;
                 await WebApiService.Client.PutStaffAsync(staff.Oid, staff);
+                InMemoryDataService.Staffs = null;
                 return true;
             }
             catch

@@ -52,7 +52,10 @@ public static class ApiServer
         app.MapPost("api/{cls}", async (string cls, HttpRequest r) =>
         {
             if (Store.TypeOf(cls) is not { } t) return Results.NotFound();
-            store.Create(await Read(r, t));
+            var row = await Read(r, t);
+            if (row is Discount d) // database defaults: a discount applies to every kind of item unless told otherwise
+                (d.Product, d.Service, d.Package, d.Voucher) = (d.Product ?? true, d.Service ?? true, d.Package ?? true, d.Voucher ?? true);
+            store.Create(row);
             return Results.Ok();
         });
         app.MapPut("api/{cls}/{oid}", async (string cls, string oid, HttpRequest r) =>

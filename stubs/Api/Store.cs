@@ -249,13 +249,14 @@ public class Store
             Notifications.Add(n);
     }
 
-    /// <summary>Active sale lines of the company whose item (Staff, Service or Product) is set, sold in [start, end].</summary>
+    /// <summary>Active sale lines of the company whose item (Staff, Service or Product) is set, sold in [start, end]; by staff, a line's Item is its staff member's name.</summary>
     public List<SaleItem> SaleItemsBy(string item, Guid company, DateTimeOffset start, DateTimeOffset end)
     {
         lock (gate)
             return Rows<SaleItem>().Where(s => s.IsActive && s.Company == company && typeof(SaleItem).GetProperty(item).GetValue(s) != null)
                 .Select(s => (SaleItem)Fill(Clone(s), 2))
-                .Where(s => s.SaleNavigation is { IsActive: true, Date: { } d } && d >= start && d <= end).ToList();
+                .Where(s => s.SaleNavigation is { IsActive: true, Date: { } d } && d >= start && d <= end)
+                .Select(s => { if (item == "Staff") s.Item = s.StaffNavigation?.Name; return s; }).ToList();
     }
 
     /// <summary>The point-of-sale catalogue: active products (1), services (2; HasStock when it uses products), packages (3) and vouchers (4).</summary>

@@ -96,7 +96,8 @@ public class CatalogueJobTests
     public Task StatesJob() => ListJob(Settings(AppResources.States), "type EntryName Ohio|pick ComboBoxCountry Canada",
         "Ohio", "type EntryName Texas", "Texas", true);
 
-    // A deleted state leaves the city page's state picker, a deleted city the supplier page's city picker.
+    // A deleted state leaves the city page's state picker, a deleted city the supplier page's city picker, a deleted
+// customer the pet page's owner picker.
     [Fact]
     public async Task DeletedRowsLeaveThePickersThatUseThem()
     {
@@ -114,6 +115,14 @@ public class CatalogueJobTests
         Delete(phone, "swipe CollectionView1[0]");
         Run(phone, "back|tap \"" + AppResources.Cities + "\"|add");
         Assert.Contains("ComboBoxState (" + AppResources.State + "): \"\" (pick: )", phone.Screen);
+        Run(phone, "back|go Customers");
+        Save(phone, "add|type EntryName Ana Lima");
+        Run(phone, "go Pets|add");
+        Assert.Contains("(pick: Ana Lima)", phone.Screen);
+        Run(phone, "back|go Customers");
+        Delete(phone, "swipe CollectionView1[0]");
+        Run(phone, "go Pets|add");
+        Assert.Contains("(" + AppResources.Customer + "): \"\" (pick: )", phone.Screen);
     }
 
     // Each detail page's refusals, in the order a user meets them; nothing is saved.

@@ -10,8 +10,8 @@ using Xunit;
 namespace Dorrimex.Maui.Tests;
 
 // Point of sale jobs (jobs.md §2.4) on the real pages, signed in to a paid account. The catalogue rows no page
-// of the app creates (service products, packages, vouchers, discounts) are the back office's part: put in the
-// stand-in's store. Catalogue on the Sale page: [0] Gift Card, [1] Grooming, [2] Shampoo, [3] Spa Pack.
+// of the app creates (service products, packages, vouchers, a discount for services only) are the back office's
+// part: put in the stand-in's store. Catalogue on the Sale page: [0] Gift Card, [1] Grooming, [2] Shampoo, [3] Spa Pack.
 [Collection("AppState")]
 public class PointOfSaleJobTests : IDisposable
 {
@@ -47,10 +47,8 @@ public class PointOfSaleJobTests : IDisposable
         Add(new Package { Oid = pack, IsActive = true, Company = co, Name = "Spa Pack", SellPrice = 100, PriceType = 1, Expiry = 1 });
         Add(new PackageService { Oid = Guid.NewGuid(), IsActive = true, Company = co, Package = pack, Service = groom, Session = 3 });
         Add(new Voucher { Oid = Guid.NewGuid(), IsActive = true, Company = co, Name = "Gift Card", SellPrice = 50, PriceType = 1, Expiry = 2 });
-        Add(new Discount { Oid = Guid.NewGuid(), IsActive = true, Company = co, Name = "Ten", Value = 10, DiscountType = 2, Product = true });
         Add(new Discount { Oid = Guid.NewGuid(), IsActive = true, Company = co, Name = "Old", Value = 5, DiscountType = 3, Service = true, Expiry = DateTimeOffset.Now.AddDays(-1) });
         Add(new Customer { Oid = customer, IsActive = true, Company = co, Name = "Ana Lima", Email = "ana@mail.test" });
-        Add(new NotificationSetting { Oid = Guid.NewGuid(), IsActive = true, Company = co, NotificationType = 11, MessageType = 2, IsEnabled = true, Subject = "Your receipt", Body = "Thanks" });
         Do("go Sale");
     }
 
@@ -67,22 +65,25 @@ public class PointOfSaleJobTests : IDisposable
     public async Task SaleTakesProductServicePackageAndVoucher()
     {
         await Shop();
-        Do("pick ComboBoxCustomer Ana Lima", "tap CollectionViewItems[2]");
+        foreach (var (name, type, value) in new[] { ("Ten", "Percentage", 10), ("Five", "Amount", 5) })
+            Do("go Settings", $"tap \"{AppResources.Discounts}\"", "tap add_white.png", $"type EntryName {name}", $"pick ComboBoxType {type}", $"type NumericEntryValue {value}", "tap ToolbarItemSave", Ok);
+        Do("go Sale", "pick ComboBoxCustomer Ana Lima", "tap CollectionViewItems[2]");
         Assert.Contains(AppResources.CreateSaleText, phone.Screen);
         Do(Yes, "type NumericEntryQuantity 2", "pick ComboBoxDiscount Ten");
         Assert.Contains($"TextBlockTotal: \"{18:C}\"", phone.Screen);
         Assert.Contains($"LabelTotal: \"{18:C} {AppResources.Total}\"", Do("tap ToolbarItemSave", Ok));
         Assert.Equal(3, await Stock());
 
-        Do("tap CollectionViewItems[1]", "tap ToolbarItemSave", Ok);
+        Do("tap CollectionViewItems[1]", "pick ComboBoxDiscount Five", "tap ToolbarItemSave", Ok);
         Assert.Equal(2, await Stock());
         Do("tap CollectionViewItems[3]", "tap ToolbarItemSave", Ok);
         Assert.Equal(1, await Stock());
         Assert.Equal(3, ((dynamic)Assert.Single(Stored("PackageCustomer"))).Session);
         Assert.Contains("LabelItems: \"4 Items\"", Do("tap CollectionViewItems[0]", "type EntryRecipientName Bob", "tap ToolbarItemSave", Ok));
         Assert.Equal(50, ((dynamic)Assert.Single(Stored("VoucherItem"))).Remaining);
-        Assert.Contains($"LabelTotal: \"{208:C} {AppResources.Total}\"", phone.Screen);
+        Assert.Contains($"LabelTotal: \"{203:C} {AppResources.Total}\"", phone.Screen);
         Assert.Equal(customer, (await LastSale()).Customer);
+        Assert.Equal([("Grooming", 5.0), ("Shampoo", 2.0)], Stored("SaleItem").Select(i => ((string)((dynamic)i).Item, (double)((dynamic)i).Discount)).Where(i => i.Item2 > 0).Order());
     }
 
     [Fact]
@@ -183,7 +184,7 @@ public class PointOfSaleJobTests : IDisposable
             Assert.Contains("Shampoo", string.Join(" ", doc.GetPage(1).GetWords().Select(w => w.Text)));
         Do("tap ButtonSendReceiptByEmail");
         Assert.Contains(AppResources.EmailRequired, Do("answer " + AppResources.Cancel));
-        Do(Ok, "tap ButtonSendReceiptByEmail");
+        Assert.Contains("\"ana@mail.test\" [OK]", Do(Ok, "tap ButtonSendReceiptByEmail"));
         Assert.Contains(AppResources.Sent, Do(Ok));
         var mail = api::Api.ApiServer.Store.Notifications.Last();
         Assert.Equal("ana@mail.test", mail.Destination);

@@ -106,7 +106,7 @@ public class ReportJobTests
         Assert.Contains("Total: Bob=40", Open(phone, AppResources.CustomerSale));
         Assert.Contains("Total: Bath=30", Open(phone, AppResources.ServiceSale));
         Assert.Contains("Total: Soap=30", Open(phone, AppResources.ProductSale));
-        Assert.Contains("Total: Soap=30, Bath=30", Open(phone, AppResources.StaffSale));
+        Assert.Contains("Total: Ann=60", Open(phone, AppResources.StaffSale));
 
         string screen = phone.Do($"tap \"{AppResources.FormOfPaymentSummary}\"");
         Assert.Contains($"Cash | {AppResources.Average} | {40:C} | {AppResources.Quantity} | 1 | {AppResources.Total} | {40:C}", screen);

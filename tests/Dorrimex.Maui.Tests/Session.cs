@@ -2,7 +2,9 @@ extern alias api;
 using DeviceHost;
 using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.ViewModels;
+using System.Globalization;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Dorrimex.Maui.Tests;
@@ -11,6 +13,10 @@ namespace Dorrimex.Maui.Tests;
 // in-process call, then signed in through SignInPage on the device, as on a fresh start of the app.
 static class Session
 {
+    // The tests read amounts and dates as the phone shows them, in the app's culture, from their first line on.
+    [ModuleInitializer]
+    internal static void Culture() => CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(Dorrimex.Maui.Resources.Strings.AppResources.CultureApp);
+
     public static async Task<Phone> SignInPaidAsync()
     {
         await ApiTests.Server.Value;

@@ -2,6 +2,7 @@
 // MainActivity), runs MAUI's main loop, gives views do-nothing handlers, answers dialogs and provides the Essentials.
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Globalization;
 using System.Reflection;
 using Android.Runtime;
 using Dorrimex.Maui;
@@ -29,6 +30,8 @@ public sealed partial class Phone : IDisposable
 
     public Phone()
     {
+        // A phone has a locale: the app's, for the main loop and the thread pool alike.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(Dorrimex.Maui.Resources.Strings.AppResources.CultureApp);
         loop = new MainLoop(this);
         DispatcherProvider.SetCurrent(loop);
         Essentials.Set(this);
@@ -77,6 +80,8 @@ public sealed partial class Phone : IDisposable
         var sw = Stopwatch.StartNew();
         while (!loop.Quiet(50) && sw.ElapsedMilliseconds < timeoutMs)
             Thread.Sleep(10);
+        if (sw.ElapsedMilliseconds >= timeoutMs)
+            lock (Log) Log.Add("! the screen did not settle");
     }
 
     public void Dispose() => loop.Stop();
@@ -151,7 +156,7 @@ public sealed partial class Phone : IDisposable
         readonly Phone phone;
         readonly Stopwatch clock = Stopwatch.StartNew();
         long lastWork;
-        bool busy;
+        int pending; // work queued or running on the loop
         int operations;
         static int requests;
 
@@ -176,7 +181,7 @@ public sealed partial class Phone : IDisposable
         public bool IsCurrent => Thread.CurrentThread == thread;
 
         // Nothing queued or running, no web request under way, and every async handler done or waiting for the person.
-        public bool Quiet(int ms) => queue.Count == 0 && !busy && requests <= 0 && clock.ElapsedMilliseconds - lastWork >= ms
+        public bool Quiet(int ms) => Volatile.Read(ref pending) == 0 && requests <= 0 && clock.ElapsedMilliseconds - lastWork >= ms
             && (operations <= 0 || phone.Dialogs.Count > 0 || CommunityToolkit.Maui.Views.Popup.Current != null);
 
         public override void OperationStarted() => Interlocked.Increment(ref operations);
@@ -194,15 +199,14 @@ public sealed partial class Phone : IDisposable
             {
                 if (!queue.TryTake(out var work))
                 {
-                    busy = true;
+                    Interlocked.Increment(ref pending);
                     Do(phone.Attach);
-                    busy = false;
+                    Interlocked.Decrement(ref pending);
                     if (!queue.TryTake(out work, Timeout.Infinite))
                         return;
                 }
-                busy = true;
                 Do(work);
-                busy = false;
+                Interlocked.Decrement(ref pending);
             }
         }
 
@@ -224,7 +228,11 @@ public sealed partial class Phone : IDisposable
         public bool Dispatch(Action action)
         {
             lastWork = clock.ElapsedMilliseconds;
-            return !queue.IsAddingCompleted && queue.TryAdd(action);
+            Interlocked.Increment(ref pending);
+            if (!queue.IsAddingCompleted && queue.TryAdd(action))
+                return true;
+            Interlocked.Decrement(ref pending);
+            return false;
         }
 
         public bool DispatchDelayed(TimeSpan delay, Action action)

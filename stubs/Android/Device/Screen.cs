@@ -48,7 +48,7 @@ public sealed partial class Phone
         }
     }
 
-    /// <summary>The element a command would reach by this name, number or text (rows as List[i]).</summary>
+    /// <summary>The element a command would reach by this name, number or text (rows as CollectionView1[i]).</summary>
     public object Find(string target) => Run(() => { Render(); return Target(target); });
 
     void Execute(string line)
@@ -254,7 +254,7 @@ public sealed partial class Phone
             foreach (var e in Visible(popup)) Describe(sb, e, "  ");
         }
         foreach (var d in Dialogs)
-            sb.AppendLine($"{d.Kind}: {d.Title} | {d.Message?.TrimEnd()} {string.Concat(d.Buttons.Select(b => $"[{b}]"))}".Replace(" |  ", " "));
+            sb.AppendLine($"{d.Kind}: {d.Title} | {d.Message?.TrimEnd()}{(d.Input is null ? "" : $" \"{d.Input}\"")} {string.Concat(d.Buttons.Select(b => $"[{b}]"))}".Replace(" |  ", " "));
         return sb.ToString();
     }
 
@@ -364,7 +364,7 @@ public sealed partial class Phone
         if (type.GetProperty("SelectedItem") != null && type.GetProperty("ItemsSource") != null)
         {
             var selected = type.GetProperty("SelectedItem")!.GetValue(e);
-            return $"\"{(selected is null ? "" : Display(e, selected))}\" (pick: {Options(Items(e).Select(i => Display(e, i)).ToList())})";
+            return $"\"{(selected is null ? Text(e) : Display(e, selected))}\" (pick: {Options(Items(e).Select(i => Display(e, i)).ToList())})";
         }
         string? text = Text(e);
         if (type.GetProperty("IsChecked")?.GetValue(e) is bool check)
@@ -386,6 +386,7 @@ public sealed partial class Phone
         Row row => string.Join(" | ", Visible(row.View).Select(v => v is Label l ? Text(l) : null).Where(t => !string.IsNullOrEmpty(t))),
         Label { FormattedText: { } f } => string.Concat(f.Spans.Select(s => s.Text)),
         MenuItem m => m.Text,
+        ImageButton { Source: FileImageSource f } => f.File,
         _ => e.GetType().GetProperty("Text")?.GetValue(e) as string,
     };
 
