@@ -11,12 +11,12 @@ namespace Dorrimex.Maui.Tests;
 [Collection("AppState")]
 public class CatalogueJobTests
 {
-    // Runs the commands; "add" taps the list page's add button (an image, shown by its number).
+    // Runs the commands; "add" taps the list page's add button.
     static void Run(Phone phone, string commands)
     {
         foreach (var c in commands.Split('|'))
         {
-            var s = phone.Do(c != "add" ? c : "tap " + Regex.Match(phone.Screen, "(#\\d+): \"add_white.png\"").Groups[1].Value);
+            var s = phone.Do(c != "add" ? c : "tap add_white.png");
             Assert.False(s.Contains("> !"), c + "\n" + s);
         }
     }

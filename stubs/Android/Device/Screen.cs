@@ -358,7 +358,6 @@ public sealed partial class Phone
             case TimePicker t: return t.Time?.ToString(@"hh\:mm");
             case Switch s: return s.IsToggled ? "[on]" : "[off]";
             case Image: return null;
-            case ImageButton { Source: FileImageSource f }: return $"\"{f.File}\"";
         }
         var type = e.GetType();
         if (type.GetProperty("SelectedItem") != null && type.GetProperty("ItemsSource") != null)
