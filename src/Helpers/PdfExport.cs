@@ -131,9 +131,8 @@ namespace Dorrimex.Maui.Helpers
                 {
                     graphics.DrawString(String.Format("{0} {1:C}", Dorrimex.Maui.Resources.Strings.AppResources.Tip, sale.Tip), font18, Syncfusion.Pdf.Graphics.PdfBrushes.Black, 0, result.Bounds.Bottom + 115);
                 }
-                // Settings is dereferenced here without the null check used for the customer-data
-                // setting.
-                if (AuthenticationService.AuthenticatedUser != null && !string.IsNullOrEmpty(AuthenticationService.AuthenticatedUser.Settings.ReceiptCustomLine1))
+                // Settings may be null here, as with the customer-data setting.
+                if (AuthenticationService.AuthenticatedUser != null && !string.IsNullOrEmpty(AuthenticationService.AuthenticatedUser.Settings?.ReceiptCustomLine1))
                 {
                     graphics.DrawString(AuthenticationService.AuthenticatedUser.Settings.ReceiptCustomLine1, font18, Syncfusion.Pdf.Graphics.PdfBrushes.Black, 0, result.Bounds.Bottom + 160);
                 }
