@@ -15,7 +15,7 @@ namespace Dorrimex.Maui.Helpers
 			{
 				string code = string.Empty;
 				for (int i = 1; i < 7; i++)
-					code += RandomNumberGenerator.GetInt32(0, 9).ToString();
+					code += RandomNumberGenerator.GetInt32(0, 10).ToString();
 				return code;
 			}
 			catch
