@@ -34,8 +34,14 @@ public partial class MainPage : ContentPage
                 if (Dorrimex.Maui.Helpers.AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
-                    await LoadData();
+                    bool loaded = await LoadData();
                     BusyIndicator1.IsRunning = false;
+                    if (!loaded)
+                    {
+                        // Left unloaded so the next appearance tries again.
+                        isLoading = false;
+                        return;
+                    }
                 }
                 else
                 {
@@ -113,9 +119,11 @@ public partial class MainPage : ContentPage
 
             return true;
         }
-        catch
+        catch (Exception ex)
         {
-            // The error is swallowed and the labels keep their previous text.
+            // The error is reported and the labels keep their previous text.
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
