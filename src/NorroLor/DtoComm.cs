@@ -64,7 +64,7 @@ namespace NorroLor {
         [JsonProperty("operation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public int Operation { get; set; }
         // Navigation properties
-        [JsonProperty("commissionTypeNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("commissionTypeNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public CalculationType CommissionTypeNavigation { get; set; }
         [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
@@ -110,13 +110,13 @@ namespace NorroLor {
         public CalculationType CommissionTypeNavigation { get; set; }
         [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
-        [JsonProperty("packageNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("packageNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Package PackageNavigation { get; set; }
-        [JsonProperty("productNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("productNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Product ProductNavigation { get; set; }
-        [JsonProperty("serviceNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("serviceNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Service ServiceNavigation { get; set; }
-        [JsonProperty("voucherNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("voucherNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Voucher VoucherNavigation { get; set; }
     }
 
