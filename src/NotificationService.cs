@@ -11,8 +11,8 @@ namespace Dorrimex.Maui;
 public static class NotificationService
 {
 	/// <summary>
-	/// Filled on the first call to GetNotification and then kept for the rest of the process; later
-	/// calls reuse it and never fetch it again.
+	/// Filled by GetNotification one type at a time and then kept for the rest of the process; a
+	/// type already held is not fetched again.
 	/// </summary>
 	private static ICollection<NotificationSetting> NotificationSettings { get; set; }
 
@@ -112,12 +112,15 @@ public static class NotificationService
 	{
 		try
 		{
-			// The fetch is filtered by the type of the call that triggers it, but the result is
-			// cached for every type. A later call for another type then finds no match and gets
-			// the default.
-			if (NotificationSettings == null || NotificationSettings.Count == 0)
+			// The fetch is filtered by the type of the call that triggers it, so a type not yet
+			// held is fetched and added to the cache.
+			if (NotificationSettings == null || !NotificationSettings.Any((NotificationSetting p) => p.NotificationTypeNavigation.Code == (int)notificationType))
 			{
-				NotificationSettings = await WebApiService.Client.GetNotificationSettingsAsync(AuthenticationService.AuthenticatedUser.Company, null, (int)notificationType, false, true);
+				ICollection<NotificationSetting> fetched = await WebApiService.Client.GetNotificationSettingsAsync(AuthenticationService.AuthenticatedUser.Company, null, (int)notificationType, false, true);
+				if (fetched != null)
+				{
+					NotificationSettings = (NotificationSettings ?? new List<NotificationSetting>()).Concat(fetched).ToList();
+				}
 			}
 			if (NotificationSettings != null)
 			{
