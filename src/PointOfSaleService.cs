@@ -60,10 +60,10 @@ public class PointOfSaleService
             item.CashFlowType = JsonFileService.GetCashFlowType(code).Oid;
             item.IsActive = true;
             item.RecordedOn = DateTime.UtcNow;
-            item.Operation = 0;
+            item.Operation = 1;
 
-            // Posted again with Operation 0 even though the record already exists.
-            await WebApiService.Client.PostCashFlowAsync(item);
+            // The record already exists, so it is updated in place.
+            await WebApiService.Client.PutCashFlowAsync(item.Oid, item);
             return true;
         }
         catch
@@ -196,8 +196,8 @@ public class PointOfSaleService
             // Stock is returned and the cash movement deactivated only after the sale is saved as
             // void; their results are ignored, so a failure here still returns true.
             await ProductStockCancel(sale);
-            // The cash movement is looked up by the sale's Oid, so it must have been recorded with
-            // the sale Oid as its own Oid.
+            // The cash movement is looked up by the sale's Oid, which it records as the Oid of the
+            // object it belongs to.
             await CashFlowCancel(sale.Oid);
 
             return true;
@@ -310,7 +310,7 @@ public class PointOfSaleService
     {
         try
         {
-            var item = await WebApiService.Client.GetCashFlowAsync(oid.Value);
+            var item = (await WebApiService.Client.GetCashFlowsAsync(AuthenticationService.AuthenticatedUser.Company, null, null, oid.Value, false, false)).FirstOrDefault();
 
             // Cancelling deactivates the movement instead of deleting it, so it stays in the
             // record.
