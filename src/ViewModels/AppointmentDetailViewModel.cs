@@ -193,9 +193,9 @@ namespace Dorrimex.Maui.ViewModels
             {
                 if (Appointment != null)
                 {
-                    // The stored reminder is used only when Recurrence is set; otherwise the
+                    // The stored reminder is used only when Reminder is set; otherwise the
                     // NoReminder entry of the current culture is returned.
-                    if (Appointment.Recurrence != default)
+                    if (Appointment.Reminder != default)
                     {
                         return Reminders.Where(p => p.Oid == Appointment.Reminder).FirstOrDefault();
                     }
@@ -226,10 +226,12 @@ namespace Dorrimex.Maui.ViewModels
         {
             try
             {
-                // An empty Pets list is set here, but the fetch below still runs and replaces it.
+                // With no customer an empty Pets list is set and no fetch runs.
                 if (customer == default)
                 {
                     Pets = new();
+                    OnPropertyChanged(nameof(Pets));
+                    return true;
                 }
                 var data = await WebApiService.Client.GetPetsAsync(AuthenticationService.AuthenticatedUser.Company, customer: customer);
                 Pets = data.OrderBy(p => p.Name).ToList();
