@@ -62,10 +62,10 @@ namespace Dorrimex.Maui.ViewModels
                 // updates it by its Oid.
                 await WebApiService.Client.PostExpenseAsync(expense);
                 // CreateRecurrence returns false instead of throwing, so a failed recurrence does
-                // not stop the audit or the true result.
-                await CreateRecurrence(expense, repeat, frequency);
+                // not stop the audit, but it is passed on as the result.
+                bool recurrenceCreated = await CreateRecurrence(expense, repeat, frequency);
                 await AuthenticationService.Audit(AppResources.Expense, 1, expense.Oid, "");
-                return true;
+                return recurrenceCreated;
             }
             catch (Exception ex)
             {
@@ -81,8 +81,8 @@ namespace Dorrimex.Maui.ViewModels
         /// <summary>
         /// Posts a recurrence, links the base expense to it, then posts repeat.Value copies, each
         /// one frequency step after the one before. Example: due 31 Jan, monthly, Value 3 gives 29
-        /// Feb or 28 Feb, then 28 or 29 Mar, 28 or 29 Apr, because AddMonths clamps to the end of
-        /// the month and the clamped day carries on.
+        /// Feb or 28 Feb, then 31 Mar, 30 Apr, because monthly copies are counted from the base due
+        /// date and AddMonths clamps only the short months.
         /// </summary>
         public static async Task<bool> CreateRecurrence(Expense expenseBase, Repeat repeat, Frequency frequency)
         {
@@ -145,15 +145,15 @@ namespace Dorrimex.Maui.ViewModels
                                         expenseRecurrence.DueDate = dueDate.AddDays(7);
                                         break;
                                     case (int)FrequenciesEnum.Monthly:
-                                        expenseRecurrence.DueDate = dueDate.AddMonths(1);
+                                        expenseRecurrence.DueDate = expenseBase.DueDate.Value.LocalDateTime.AddMonths(i + 1);
                                         break;
                                     case (int)FrequenciesEnum.Annual:
                                         expenseRecurrence.DueDate = dueDate.AddYears(1);
                                         break;
                                 }
                                 await WebApiService.Client.PostExpenseAsync(expenseRecurrence);
-                                // Each step goes from the previous copy's date, not the base date,
-                                // so the offsets add up.
+                                // Other than monthly, each step goes from the previous copy's date,
+                                // not the base date, so the offsets add up.
                                 dueDate = expenseRecurrence.DueDate.Value.LocalDateTime;
                             }
                         }
