@@ -33,7 +33,17 @@ namespace Dorrimex.Maui.ViewModels
             Customers = [];
 
             // Command Initialization
-            RefreshNotesCommand = new Command(async () => await ExecuteRefreshNotesCommand());
+            RefreshNotesCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshNotesCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
         #endregion
 
