@@ -21,7 +21,17 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = AppResources.SaleHistory;
             Sales = new List<Sale>();
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
 
         public async Task<bool> GetData(DateTime start, DateTime end)
@@ -45,14 +55,13 @@ namespace Dorrimex.Maui.ViewModels
 
         /// <summary>
         /// An Oid of -1 means the "all" entry and restores the full list. Otherwise sales are
-        /// matched by status Code. A null status also gets past the check and then throws on
-        /// saleStatus.Code.
+        /// matched by status Code. A null status also restores the full list.
         /// </summary>
         public bool DoQuery(SaleStatus saleStatus)
         {
             try
             {
-                if (saleStatus?.Oid != -1)
+                if (saleStatus != null && saleStatus.Oid != -1)
                 {
                     // This needs GetData to have filled AllSales and each sale to carry
                     // SaleStatusNavigation.
