@@ -178,11 +178,12 @@ namespace Dorrimex.Maui.ViewModels
         {
             try
             {
-                // Pets is reset here, but the code still goes on to call the service with
-                // Sale.Customer.
+                // Pets is reset here, and no service call is made without a Sale.Customer.
                 if (Sale?.Customer == null)
                 {
                     Pets = new();
+                    OnPropertyChanged(nameof(Pets));
+                    return true;
                 }
 
                 var items = await WebApiService.Client.GetPetsAsync(AuthenticationService.AuthenticatedUser.Company, null, null, Sale.Customer, false, true);
