@@ -8,7 +8,17 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = Resources.Strings.AppResources.Suppliers;
             Suppliers = new List<Supplier>();
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
         public List<Supplier> Suppliers { get; set; }
         public Command RefreshItemsCommand { get; set; }
