@@ -155,12 +155,15 @@ public partial class AppointmentHistoryPage : ContentPage
             }
 
             // Returns true even when a range message was shown instead of loading; false means
-            // only that an exception was swallowed.
+            // only that an exception was caught and reported.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
+
+            var errorMessage = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, errorMessage, AppResources.OK);
             return false;
         }
     }
