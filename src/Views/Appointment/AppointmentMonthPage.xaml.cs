@@ -101,9 +101,10 @@ public partial class AppointmentMonthPage : ContentPage
             // Returns true even when a warning was shown; false only when an exception was caught.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
