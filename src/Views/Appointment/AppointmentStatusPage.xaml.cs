@@ -114,6 +114,8 @@ public partial class AppointmentStatusPage : ContentPage
         catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
+            ColumnSeries1.ItemsSource = null;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
