@@ -66,23 +66,26 @@ public partial class CalendarPage : ContentPage
                     PickerStaff.SelectedIndex = 0;
                     await GetData();
                     BusyIndicator1.IsRunning = false;
+                    isLoaded = true;
                 }
                 else
                 {
                     BusyIndicator1.IsRunning = false;
                     await DisplayAlert(Dorrimex.Maui.Resources.Strings.AppResources.AppName, Dorrimex.Maui.Resources.Strings.AppResources.NoInternet, Dorrimex.Maui.Resources.Strings.AppResources.OK);
                 }
-                // Also reached when there is no connection, so the page counts as loaded even
-                // though nothing was fetched.
+                // Also reached when there is no connection; the page then stays unloaded so the
+                // next appearance fetches again.
                 isLoading = false;
-                isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             // A failed load leaves both flags clear, so the next appearance tries again.
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            var x = await AppHelper.CheckError(ex);
+            await DisplayAlert(Dorrimex.Maui.Resources.Strings.AppResources.Error, x, Dorrimex.Maui.Resources.Strings.AppResources.OK);
         }
     }
 
