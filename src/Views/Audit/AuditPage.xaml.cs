@@ -30,6 +30,7 @@ public partial class AuditPage : ContentPage
                 if (!isLoaded)
                     {
                     isLoading = true;
+                    bool loaded = false;
                     base.OnAppearing();
                     if (AppHelper.IsInternetAvalaible())
                     {
@@ -42,7 +43,7 @@ public partial class AuditPage : ContentPage
                         // This assignment fires SelectedIndexChanged, but Filter is skipped
                         // because isLoaded is still false.
                         PickerEntity.SelectedIndex = 0;
-                        await LoadData();
+                        loaded = await LoadData();
                         BusyIndicator1.IsRunning = false;
                         // The notice that auditing is off is shown only after the data has loaded.
                         // It does not block the load.
@@ -55,7 +56,7 @@ public partial class AuditPage : ContentPage
                         await this.DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                     }
                     isLoading = false;
-                    isLoaded = true;
+                    isLoaded = loaded;
                 }
         }
         catch
@@ -122,7 +123,7 @@ public partial class AuditPage : ContentPage
     }
     /// <summary>
     /// Both picker dates are rebuilt so the range always covers whole days, from 00:00:00 on the
-    /// start day to 23:59:59 on the end day. Returns false only when an exception is swallowed; an
+    /// start day to 23:59:59 on the end day. Returns false only when an exception is caught; an
     /// invalid range still returns true.
     /// </summary>
     async Task<bool> LoadData()
@@ -166,9 +167,11 @@ public partial class AuditPage : ContentPage
             }
             return true;
         }
-        catch
+        catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
+            var msg = await AppHelper.CheckError(ex);
+            await this.DisplayAlert(AppResources.Error, msg, AppResources.OK);
             return false;
         }
     }
