@@ -35,8 +35,13 @@ public partial class CashFlowPage : ContentPage
 					// The default period runs from the first day of the current month to today.
 					DatePickerStart.Date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
 					DatePickerEnd.Date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 23, 59, 59);
-					await LoadData();
+					bool loaded = await LoadData();
 					BusyIndicator1.IsRunning = false;
+					if (!loaded)
+					{
+						isLoading = false;
+						return;
+					}
 				}
 				else
 				{
@@ -136,8 +141,10 @@ public partial class CashFlowPage : ContentPage
 			// True only means no exception was thrown; a rejected period also returns true.
 			return true;
 		}
-		catch
+		catch (Exception ex)
 		{
+			BusyIndicator1.IsRunning = false;
+			await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
 			return false;
 		}
 	}
