@@ -41,12 +41,15 @@ public partial class CityDetailPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
             // Clearing isLoaded lets the load run again the next time the page appears; the
-            // indicator is not reset here.
+            // indicator is stopped and the error is shown.
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            string error = await Helpers.AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
     /// <summary>
