@@ -42,6 +42,8 @@ public partial class CityPage : ContentPage
             {
                 isLoading = true;
 
+                bool loaded = false;
+
                 // The base call sits inside the guard, so it only runs on appearances that start a
                 // load.
                 base.OnAppearing();
@@ -51,8 +53,8 @@ public partial class CityPage : ContentPage
                     BusyIndicator1.IsRunning = true;
 
                     // LoadData swallows its own exceptions and returns false, so a failed fetch
-                    // still marks the page as loaded here.
-                    await LoadData();
+                    // leaves the page unloaded and the next appearance tries again.
+                    loaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -64,7 +66,7 @@ public partial class CityPage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
