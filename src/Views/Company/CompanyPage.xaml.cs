@@ -361,10 +361,10 @@ public partial class CompanyPage : ContentPage
             }
             else
             { 
-                // LocalDateTime converts the stored offset to the device's time zone before the
-                // time of day is taken.
-                TimePickerStartSunday.Time = viewModel.Location.StartSunday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndSunday.Time = viewModel.Location.EndSunday.Value.LocalDateTime.TimeOfDay;
+                // The stored time of day is taken as written, without converting it to the
+                // device's time zone.
+                TimePickerStartSunday.Time = viewModel.Location.StartSunday.Value.DateTime.TimeOfDay;
+                TimePickerEndSunday.Time = viewModel.Location.EndSunday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseSunday.IsChecked = false;
             }
 
@@ -378,8 +378,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartMonday.Time = viewModel.Location.StartMonday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndMonday.Time = viewModel.Location.EndMonday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartMonday.Time = viewModel.Location.StartMonday.Value.DateTime.TimeOfDay;
+                TimePickerEndMonday.Time = viewModel.Location.EndMonday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseMonday.IsChecked = false;
             }
 
@@ -393,8 +393,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartTuesday.Time = viewModel.Location.StartTuesday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndTuesday.Time = viewModel.Location.EndTuesday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartTuesday.Time = viewModel.Location.StartTuesday.Value.DateTime.TimeOfDay;
+                TimePickerEndTuesday.Time = viewModel.Location.EndTuesday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseTuesday.IsChecked = false;
             }
 
@@ -408,8 +408,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartWednesday.Time = viewModel.Location.StartWednesday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndWednesday.Time = viewModel.Location.EndWednesday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartWednesday.Time = viewModel.Location.StartWednesday.Value.DateTime.TimeOfDay;
+                TimePickerEndWednesday.Time = viewModel.Location.EndWednesday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseWednesday.IsChecked = false;
             }
 
@@ -423,8 +423,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartThursday.Time = viewModel.Location.StartThursday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndThursday.Time = viewModel.Location.EndThursday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartThursday.Time = viewModel.Location.StartThursday.Value.DateTime.TimeOfDay;
+                TimePickerEndThursday.Time = viewModel.Location.EndThursday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseThursday.IsChecked = false;
             }
 
@@ -438,8 +438,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartFriday.Time = viewModel.Location.StartFriday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndFriday.Time = viewModel.Location.EndFriday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartFriday.Time = viewModel.Location.StartFriday.Value.DateTime.TimeOfDay;
+                TimePickerEndFriday.Time = viewModel.Location.EndFriday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseFriday.IsChecked = false;
             } 
 
@@ -453,8 +453,8 @@ public partial class CompanyPage : ContentPage
             }
             else
             {
-                TimePickerStartSaturday.Time = viewModel.Location.StartSaturday.Value.LocalDateTime.TimeOfDay;
-                TimePickerEndSaturday.Time = viewModel.Location.EndSaturday.Value.LocalDateTime.TimeOfDay;
+                TimePickerStartSaturday.Time = viewModel.Location.StartSaturday.Value.DateTime.TimeOfDay;
+                TimePickerEndSaturday.Time = viewModel.Location.EndSaturday.Value.DateTime.TimeOfDay;
                 CheckBoxCloseSaturday.IsChecked = false;
             }
 
