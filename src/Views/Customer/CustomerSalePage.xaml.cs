@@ -128,8 +128,10 @@ public partial class CustomerSalePage : ContentPage
             // True also when the period is refused; false only when an exception is caught.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
