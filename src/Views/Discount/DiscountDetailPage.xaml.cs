@@ -54,10 +54,13 @@ public partial class DiscountDetailPage : ContentPage
 				isLoaded = true;
 			}
 		}
-		catch
+		catch (Exception ex)
 		{
 			isLoaded = false;
 			isLoading = false;
+			BusyIndicator1.IsRunning = false;
+			string text = await AppHelper.CheckError(ex);
+			await base.DisplayAlert(AppResources.Error, text, AppResources.OK);
 		}
 	}
 
