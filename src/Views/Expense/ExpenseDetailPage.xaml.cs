@@ -99,10 +99,13 @@ public partial class ExpenseDetailPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            var errorMessage = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, errorMessage, AppResources.OK);
         }
     }
 
