@@ -38,6 +38,8 @@ public partial class ExpensePage : ContentPage
 
                 base.OnAppearing();
 
+                var loaded = false;
+
                 if (AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
@@ -56,7 +58,7 @@ public partial class ExpensePage : ContentPage
                     // PickerStatus_SelectedIndexChanged does not filter during the first load.
                     PickerStatus.SelectedItem = viewModel.GetExpenseStatu();
 
-                    await LoadData();
+                    loaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -69,7 +71,7 @@ public partial class ExpensePage : ContentPage
 
                 isLoading = false;
 
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
