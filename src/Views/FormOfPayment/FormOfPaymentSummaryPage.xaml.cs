@@ -150,8 +150,11 @@ public FormOfPaymentSummaryPage()
             // caught.
             return true;
         }
-        catch
+        catch (Exception err)
         {
+            BusyIndicator1.IsRunning = false;
+            string message = await AppHelper.CheckError(err);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
             return false;
         }
     }
