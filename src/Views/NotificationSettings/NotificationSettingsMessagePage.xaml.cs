@@ -31,6 +31,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
 
                 base.OnAppearing();
 
@@ -40,7 +41,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
 
                     (BindingContext as NotificationSettingsMessageViewModel).GetMessageTypes();
 
-                    await LoadData();// Load data
+                    loaded = await LoadData();// Load data
 
                     this.BusyIndicator1.IsRunning = false;
                 }
@@ -51,7 +52,7 @@ public partial class NotificationSettingsMessagePage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
 
         }
@@ -111,6 +112,8 @@ public partial class NotificationSettingsMessagePage : ContentPage
         }
         catch (Exception ex)
         {
+            var message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
             return false;
         }
 
