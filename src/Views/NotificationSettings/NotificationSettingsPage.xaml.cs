@@ -34,14 +34,13 @@ public partial class NotificationSettingsPage : ContentPage
                 base.OnAppearing();
 
                 if (Helpers.AppHelper.IsInternetAvalaible())
-                    LoadData();
+                    isLoaded = LoadData();
                 else
                     await DisplayAlert(AppResources.AppName,
                                        AppResources.NoInternet,
                                        AppResources.OK);
 
                 isLoading = false;
-                isLoaded = true;
             }
         }
         catch
