@@ -84,11 +84,13 @@ public partial class PetDetailPage : ContentPage
             isLoading = false;
             isLoaded = true;
         }
-        catch
+        catch (Exception ex)
         {
             // Any exception clears both flags, so the next appearance tries the whole load again.
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
     }
 }
