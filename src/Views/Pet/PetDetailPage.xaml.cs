@@ -76,7 +76,7 @@ public partial class PetDetailPage : ContentPage
 
                 // Opening a new note requires a saved pet, because the note is passed the Pet
                 // object to attach to.
-                if (viewmodel?.Pet?.Oid != Guid.Empty && AuthenticationService.Delete(DorleVo.Data.Enums.EntityEnum.Pet))
+                if (viewmodel?.Pet?.Oid != Guid.Empty && AuthenticationService.Create(DorleVo.Data.Enums.EntityEnum.Pet))
                 {
                     isLoaded = false;
 
