@@ -42,12 +42,13 @@ public partial class PetPage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = true;
                 // base.OnAppearing only runs when a load is started, not on every appearance.
                 base.OnAppearing();
                 if (AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
-					await LoadData();
+					loaded = await LoadData();
                     BusyIndicator1.IsRunning = false;
                 }
                 else
@@ -58,7 +59,7 @@ public partial class PetPage : ContentPage
                 // The page counts as loaded even when there was no internet and nothing was
                 // fetched, so the list stays empty until it is refreshed or the flag is cleared.
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -154,13 +155,16 @@ public partial class PetPage : ContentPage
     {
         try
         {
-            // Exceptions from GetData are swallowed and turned into false, so OnAppearing and
-            // OnDelete carry on as if the load had worked.
+            // Exceptions from GetData are shown to the user and turned into false, so OnAppearing
+            // leaves the page unloaded and the next appearance tries again.
             await (BindingContext as PetViewModel).GetData();
             return true;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            string message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
             return false;
         }
     }
