@@ -73,10 +73,13 @@ public partial class PointOfSaleFinishPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch 
+        catch (Exception ex)
         { 
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            string error = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 
@@ -366,6 +369,13 @@ public partial class PointOfSaleFinishPage : ContentPage
                 CollectionViewPayment.SelectedItem = null;
             }
         }
-        catch { IsBusy = false; }
+        catch (Exception ex)
+        {
+            BusyIndicator1.IsRunning = false;
+            CollectionViewPayment.SelectedItem = null;
+            IsBusy = false;
+            string error = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
+        }
     }
 }
