@@ -65,10 +65,14 @@ namespace Dorrimex.Maui.Views.PointOfSale
                     this.isLoaded = true;
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 this.isLoaded = false;
                 this.isLoading = false;
+                this.BusyIndicator1.IsRunning = false;
+
+                string message = await AppHelper.CheckError(ex);
+                await this.DisplayAlert(AppResources.Error, message, AppResources.OK);
             }
         }
 
