@@ -46,8 +46,13 @@ public partial class PointOfSaleHistoryPage : ContentPage
                     // does not trigger a filter.
                     PickerStatus.SelectedItem = viewModel.GetSaleStatu();
 
-                    await LoadData();
+                    bool loaded = await LoadData();
                     BusyIndicator1.IsRunning = false;
+                    if (!loaded)
+                    {
+                        isLoading = false;
+                        return;
+                    }
                 }
                 else
                 {
@@ -58,12 +63,15 @@ public partial class PointOfSaleHistoryPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             // After any failure both flags are reset, so the next OnAppearing tries the whole
             // first load again.
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            string message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
         }
     }
 
@@ -160,7 +168,13 @@ public partial class PointOfSaleHistoryPage : ContentPage
             }
             return true;
         }
-        catch { return false; }
+        catch (Exception ex)
+        {
+            BusyIndicator1.IsRunning = false;
+            string message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
+            return false;
+        }
     }
 
     /// <summary>
