@@ -43,11 +43,15 @@ public partial class PointOfSaleItemPage : ContentPage
                 isLoaded = true;
             }
         }
-		catch
+		catch (Exception ex)
 		{
             // Clearing both flags lets the next appearance try the load again.
             isLoaded = false;
 			isLoading = false;
+            BusyIndicator1.IsRunning = false;
+
+            var error = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
         }
     }
 
@@ -108,8 +112,8 @@ public partial class PointOfSaleItemPage : ContentPage
         }
         catch
 		{
-            // Errors are swallowed here and reported only as false, with no alert shown.
-            return false;
+            // Errors are passed on to the caller, which resets its state and shows an alert.
+            throw;
         }
     }
 
