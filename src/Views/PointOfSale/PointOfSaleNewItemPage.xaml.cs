@@ -115,6 +115,7 @@ public partial class PointOfSaleNewItemPage : ContentPage
 					ComboBoxSpecial.SelectedItem = viewModel.GetSpecial();
 
 					BusyIndicator1.IsRunning = false;
+					isLoaded = true;
 				}
 				else
 				{
@@ -123,7 +124,6 @@ public partial class PointOfSaleNewItemPage : ContentPage
 					await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
 				}
 				isLoading = false;
-				isLoaded = true;
 			}
 		}
 		catch
@@ -424,7 +424,7 @@ public partial class PointOfSaleNewItemPage : ContentPage
 						if (viewModel.Item.Tax != null)
 						{
 							viewModel.SaleItem.Tax = viewModel.Item.Tax.Oid;
-                            viewModel.SaleItem.TaxRate = PointOfSaleService.TaxRate(viewModel.Item.Tax, viewModel.Item.Price);
+                            viewModel.SaleItem.TaxRate = PointOfSaleService.TaxRate(viewModel.Item.Tax, viewModel.SaleItem.Total);
 							viewModel.SaleItem.TaxCalculation = AuthenticationService.AuthenticatedUser.Settings.TaxCalculation;
 
                             // With tax calculation code 0, tax is added on top of the total.
@@ -537,9 +537,9 @@ public partial class PointOfSaleNewItemPage : ContentPage
 									SaleItem = viewModel.SaleItem.Oid,
 									DateSold = DateTime.Now,
 
-									RecipientName = "Not Set",
-									RecipientPhone = "Not Set",
-									RecipientEmail = "Not Set",
+									RecipientName = EntryRecipientName.Text,
+									RecipientPhone = string.IsNullOrEmpty(EntryRecipientMobile.Text) ? "Not Set" : EntryRecipientMobile.Text,
+									RecipientEmail = string.IsNullOrEmpty(EntryRecipientEmail.Text) ? "Not Set" : EntryRecipientEmail.Text,
 									EmailSent = false,
                                     RecordedOn = DateTime.UtcNow,
                                     Operation = 0
