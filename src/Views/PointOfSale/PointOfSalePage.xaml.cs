@@ -74,6 +74,7 @@ public partial class PointOfSalePage : ContentPage
                     await GetSaleItems(false);
 
                     BusyIndicator1.IsRunning = false;
+                    isLoaded = true;
                 }
                 else
                 {
@@ -81,7 +82,6 @@ public partial class PointOfSalePage : ContentPage
                     await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
                 isLoading = false;
-                isLoaded = true;
             }
         }
         catch
@@ -265,6 +265,7 @@ public partial class PointOfSalePage : ContentPage
         }
         catch
         {
+            IsBusy = false;
             return false;
         }
     }
