@@ -33,7 +33,7 @@ public partial class PointOfSalePaymentsPage : ContentPage
                 if (AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
-                    await LoadData();
+                    isLoaded = await LoadData();
                     BusyIndicator1.IsRunning = false;
                 }
                 else
@@ -42,7 +42,6 @@ public partial class PointOfSalePaymentsPage : ContentPage
                     await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
                 }
                 isLoading = false;
-                isLoaded = true;
             }
         }
         catch
@@ -65,8 +64,10 @@ public partial class PointOfSalePaymentsPage : ContentPage
                 await viewModel.GetSalePayments();
             return true;
         }
-        catch
+        catch (Exception er)
         {
+            string error = await AppHelper.CheckError(er);
+            await DisplayAlert(AppResources.Error, error, AppResources.OK);
             return false;
         }
     }
@@ -111,10 +112,11 @@ public partial class PointOfSalePaymentsPage : ContentPage
                             // list.
                             await PointOfSalePaymentsViewModel.Update(viewModel.Sale);
                             await AuthenticationService.Audit(AppResources.Service, 3, item.Oid);
-                            await LoadData();
+                            bool reloaded = await LoadData();
                             IsBusy = false;
                             BusyIndicator1.IsRunning = false;
-                            await DisplayAlert(AppResources.AppName, AppResources.DeleteSuccess, AppResources.OK);
+                            if (reloaded)
+                                await DisplayAlert(AppResources.AppName, AppResources.DeleteSuccess, AppResources.OK);
                         }
                         else
                         {
