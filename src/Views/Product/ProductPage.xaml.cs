@@ -38,6 +38,7 @@ public partial class ProductPage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
 
                 base.OnAppearing();
 
@@ -45,7 +46,7 @@ public partial class ProductPage : ContentPage
                 {
                     BusyIndicator1.IsRunning = true;
 
-                    await LoadData();
+                    loaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -56,7 +57,7 @@ public partial class ProductPage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -145,7 +146,7 @@ public partial class ProductPage : ContentPage
     }
 
     /// <summary>
-    /// Errors from GetData are swallowed and reported only as false, which callers here ignore.
+    /// Errors from GetData are shown to the user and reported as false.
     /// </summary>
     async Task<bool> LoadData()
     {
@@ -156,8 +157,10 @@ public partial class ProductPage : ContentPage
 
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            string message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
             return false;
         }
     }
