@@ -34,8 +34,13 @@ public partial class ServiceAppointmentPage : ContentPage
                     // today.
                     DatePickerStart.Date = new DateTime(DateTimeOffset.Now.Year, DateTimeOffset.Now.Month, 1);
                     DatePickerEnd.Date = new DateTime(DateTimeOffset.Now.Year, DateTimeOffset.Now.Month, DateTimeOffset.Now.Day, 23, 59, 59);
-                    await GetData();
+                    bool result = await GetData();
                     BusyIndicator1.IsRunning = false;
+                    if (result == false)
+                    {
+                        isLoading = false;
+                        return;
+                    }
                 }
                 else
                 {
@@ -101,8 +106,10 @@ public partial class ServiceAppointmentPage : ContentPage
             // exception is thrown.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
