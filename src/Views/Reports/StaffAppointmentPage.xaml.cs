@@ -1,4 +1,5 @@
 using Dorrimex.Maui.Resources.Strings;
+using Dorrimex.Maui.Helpers;
 using Dorrimex.Maui.ViewModels;
 using Syncfusion.Maui.Charts;
 
@@ -108,8 +109,12 @@ public partial class StaffAppointmentPage : ContentPage
             // True also when a range alert was shown; false only when an exception was caught.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
+
             return false;
         }
     }
