@@ -56,6 +56,9 @@ public partial class RoleDetailPage : ContentPage
         {
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            string message = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, message, AppResources.OK);
         }
     }
 
