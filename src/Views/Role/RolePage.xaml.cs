@@ -44,7 +44,7 @@ public partial class RolePage : ContentPage
                 {
                     BusyIndicator1.IsRunning = true;
 
-                    await LoadData();
+                    isLoaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -55,7 +55,6 @@ public partial class RolePage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
             }
         }
         catch
