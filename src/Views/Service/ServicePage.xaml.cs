@@ -52,10 +52,9 @@ public partial class ServicePage : ContentPage
                     if (AppHelper.IsInternetAvalaible())
                     {
                         BusyIndicator1.IsRunning = true;
-                        // LoadData returns false instead of throwing, so isLoaded still becomes
-                        // true after a failed fetch and the page will not retry until a flag is
-                        // cleared.
-                        await LoadData();
+                        // LoadData returns false instead of throwing, so isLoaded stays false
+                        // after a failed fetch and the next appearance tries again.
+                        isLoaded = await LoadData();
                         BusyIndicator1.IsRunning = false;
                     }
                     else
@@ -65,7 +64,6 @@ public partial class ServicePage : ContentPage
                     }
 
                     isLoading = false;
-                    isLoaded = true;
                 }
             }
         }
@@ -162,8 +160,7 @@ public partial class ServicePage : ContentPage
     }
 
     /// <summary>
-    /// Swallows any load error and reports it only through the return value; callers that ignore
-    /// the result see no error.
+    /// Shows any load error to the user and returns false instead of throwing.
     /// </summary>
     private async Task<bool> LoadData()
     {
@@ -172,8 +169,9 @@ public partial class ServicePage : ContentPage
             await (BindingContext as ServiceViewModel).GetData();
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
