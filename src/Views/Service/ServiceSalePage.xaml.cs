@@ -104,8 +104,10 @@ public partial class ServiceSalePage : ContentPage
             // returns false only on an exception.
             return true;
         }
-        catch 
+        catch (Exception ex)
         {
+            this.BusyIndicator1.IsRunning = false;
+            await this.DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }
