@@ -47,10 +47,11 @@ public partial class StaffPage
                 isLoading = true;
                 base.OnAppearing();
 
+                bool loaded = false;
                 if (AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
-                    await LoadData();
+                    loaded = await LoadData();
                     BusyIndicator1.IsRunning = false;
                 }
                 else
@@ -60,10 +61,10 @@ public partial class StaffPage
                         AppResources.NoInternet, AppResources.OK);
                 }
 
-                // Marked loaded even when offline or when LoadData returned false, so the page
-                // will not retry until something clears isLoaded.
+                // Marked loaded only when LoadData succeeded, so an offline or failed load is
+                // retried on the next appearance.
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
