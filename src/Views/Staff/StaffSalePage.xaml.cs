@@ -97,8 +97,10 @@ namespace Dorrimex.Maui.Views.Staff
                 }
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                BusyIndicator1.IsRunning = false;
+                await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
                 return false;
             }
         }
