@@ -61,6 +61,7 @@ public partial class StatePage : ContentPage
         catch
         {
             // Resetting both flags after a failure lets the next appearance try the load again.
+            this.BusyIndicator1.IsRunning = false;
             this.isLoaded = false;
             this.isLoading = false;
         }
@@ -145,14 +146,14 @@ public partial class StatePage : ContentPage
     {
         try
         {
-            // Failures here are caught, so callers continue even when the fetch did not succeed.
+            // Failures here are passed on to the caller, so a failed fetch is not taken as loaded.
             await (this.BindingContext as StateViewModel).GetData();
 
             return true;
         }
         catch
         {
-            return false;
+            throw;
         }
     }
 
