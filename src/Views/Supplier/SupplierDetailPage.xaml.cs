@@ -62,10 +62,13 @@ public partial class SupplierDetailPage : ContentPage
             }
 
         }
-        catch
+        catch (Exception ex)
         {
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            var msg = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, msg, AppResources.OK);
         }
     }
     public string IsValid()
