@@ -50,6 +50,7 @@ public partial class SupplierPage : ContentPage
         catch
         {
             // On failure the page is marked not loaded so the next appearance tries again.
+            BusyIndicator1.IsRunning = false;
             isLoaded = false;
             isLoading = false;
         }
@@ -128,8 +129,8 @@ public partial class SupplierPage : ContentPage
     }
 
     /// <summary>
-    /// Errors are swallowed and reported only as false; callers here ignore the result, so a failed
-    /// load leaves the previous list on screen.
+    /// Errors are passed on to the caller, whose own catch reports them or marks the page for
+    /// reloading.
     /// </summary>
     private async Task<bool> LoadData()
     {
@@ -140,7 +141,7 @@ public partial class SupplierPage : ContentPage
         }
         catch
         {
-            return false;
+            throw;
         }
     }
 
