@@ -66,6 +66,8 @@ public partial class TaskPage : ContentPage
                 {
                     BusyIndicator1.IsRunning = false;
                     await DisplayAlert(AppResources.AppName, AppResources.NoInternet, AppResources.OK);
+                    isLoading = false;
+                    return;
                 }               
                 isLoading = false;
                 isLoaded = true;
@@ -200,8 +202,11 @@ public partial class TaskPage : ContentPage
             // returns false only when an exception escapes.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            string mensagem = await AppHelper.CheckError(ex);
+            await DisplayAlert(AppResources.Error, mensagem, AppResources.OK);
             return false;
         }
     }
