@@ -39,7 +39,11 @@ public partial class TaskSummaryPage
                     DatePickerEnd.Date =
                         new DateTime(DateTimeOffset.Now.Year, DateTimeOffset.Now.Month, DateTimeOffset.Now.Day, 23, 59, 59);
 
-                    await GetData();
+                    if (!await GetData())
+                    {
+                        isLoading = false;
+                        return;
+                    }
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -131,8 +135,12 @@ public partial class TaskSummaryPage
             // True covers rejected ranges too. False is returned only when an exception is caught.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
+
             return false;
         }
     }
