@@ -176,7 +176,7 @@ public partial class CustomerDetailPage : ContentPage
         {
             if (AppHelper.IsInternetAvalaible())
             {
-                if ((BindingContext as CustomerDetailViewModel)?.Customer?.Oid != Guid.Empty && AuthenticationService.Delete(EntityEnum.PaginaCliente))
+                if ((BindingContext as CustomerDetailViewModel)?.Customer?.Oid != Guid.Empty && AuthenticationService.Create(EntityEnum.PaginaCliente))
                 {
                     // Clearing isLoaded makes the pet list reload when the user returns from the
                     // detail page.
@@ -224,7 +224,7 @@ public partial class CustomerDetailPage : ContentPage
 
                 // A note needs a saved customer, so the customer object is passed along with a
                 // null note to open the editor empty.
-                if (viewModel?.Customer?.Oid != Guid.Empty && AuthenticationService.Delete(EntityEnum.PaginaCliente))
+                if (viewModel?.Customer?.Oid != Guid.Empty && AuthenticationService.Create(EntityEnum.PaginaCliente))
                 {
                     isLoaded = false;
 
