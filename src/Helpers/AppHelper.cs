@@ -116,8 +116,8 @@ namespace Dorrimex.Maui.Helpers
         }
 
         /// <summary>
-        /// Today's opening hours of the location in local time; null when there is no location or
-        /// it is closed today.
+        /// Today's opening hours of the location, taken as written as the company page saves and
+        /// shows them; null when there is no location or it is closed today.
         /// </summary>
         public static WorkingHourDTO GetLocationHours(NorroLor.Location location)
         {
@@ -139,7 +139,7 @@ namespace Dorrimex.Maui.Helpers
             {
                 return null;
             }
-            return new WorkingHourDTO { Start = start.Value.LocalDateTime, End = end.Value.LocalDateTime };
+            return new WorkingHourDTO { Start = start.Value.DateTime, End = end.Value.DateTime };
         }
 
         /// <summary>
