@@ -30,7 +30,14 @@ namespace Dorrimex.Maui.ViewModels
             Audits = [];
             RefreshItemsCommand = new Command(async () =>
             {
-                await ExecuteRefreshItemsCommand();
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
             });
         }     
 

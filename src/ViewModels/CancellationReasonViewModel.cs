@@ -19,7 +19,14 @@ namespace Dorrimex.Maui.ViewModels
             CancellationReasons = [];
             RefreshItemsCommand = new Command(async () =>
             {
-                await ExecuteRefreshItemsCommand();
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
             });
         }
 

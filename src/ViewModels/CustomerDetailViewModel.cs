@@ -35,8 +35,28 @@ public class CustomerDetailViewModel : BaseViewModel, IQueryAttributable
 
     public CustomerDetailViewModel()
     {
-        RefreshNotesCommand = new Command(async () => await ExecuteRefreshNotesCommand());
-        RefreshPetsCommand = new Command(async () => await ExecuteRefreshPetsCommand());
+        RefreshNotesCommand = new Command(async () =>
+        {
+            try
+            {
+                await ExecuteRefreshNotesCommand();
+            }
+            catch
+            {
+                // The spinner is already stopped and the list stays as it was.
+            }
+        });
+        RefreshPetsCommand = new Command(async () =>
+        {
+            try
+            {
+                await ExecuteRefreshPetsCommand();
+            }
+            catch
+            {
+                // The spinner is already stopped and the list stays as it was.
+            }
+        });
 
     }
     /// <summary>

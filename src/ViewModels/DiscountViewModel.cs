@@ -17,7 +17,17 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Discounts;
 
             Discounts = new List<Discount>();
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
         public async Task<bool> GetData()
         {

@@ -20,7 +20,17 @@ public class ExpenseViewModel : BaseViewModel
         Title = Resources.Strings.AppResources.Expenses;
         Expenses = new List<Expense>();
 
-        RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+        RefreshItemsCommand = new Command(async () =>
+        {
+            try
+            {
+                await ExecuteRefreshItemsCommand();
+            }
+            catch
+            {
+                // The spinner is already stopped and the list stays as it was.
+            }
+        });
     }
 
     public bool GetExpenseStatus()

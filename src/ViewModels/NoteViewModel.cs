@@ -13,7 +13,17 @@ public class NoteViewModel : BaseViewModel
         Title = Resources.Strings.AppResources.Notes;
         Notes = new List<NorroLor.Note>();
 
-        RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+        RefreshItemsCommand = new Command(async () =>
+        {
+            try
+            {
+                await ExecuteRefreshItemsCommand();
+            }
+            catch
+            {
+                // The spinner is already stopped and the list stays as it was.
+            }
+        });
     }
 
     public async Task<bool> GetData()

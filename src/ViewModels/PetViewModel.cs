@@ -18,7 +18,17 @@ namespace Dorrimex.Maui.ViewModels
             Pets = new List<Pet>();
 
             // Command Initialization
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
         #endregion
         #region Methods

@@ -21,7 +21,17 @@ namespace Dorrimex.Maui.ViewModels
         public PointOfSaleFinishViewModel()
         {
             Title = AppResources.Payment;
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

@@ -20,7 +20,17 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Payments;
             SalePayments = new();
 
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

@@ -24,7 +24,17 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Sale;
             SaleItems = new List<SaleItem>();
 
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

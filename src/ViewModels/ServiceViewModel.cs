@@ -19,7 +19,17 @@ public class ServiceViewModel : BaseViewModel
     {
         Title = AppResources.Services;
         Services = new List<Service>();
-        RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+        RefreshItemsCommand = new Command(async () =>
+        {
+            try
+            {
+                await ExecuteRefreshItemsCommand();
+            }
+            catch
+            {
+                // The spinner is already stopped and the list stays as it was.
+            }
+        });
     }
 
     /// <summary>

@@ -20,7 +20,17 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Tasks;
             Tasks = new List<TaskStaff>();
 
-            RefreshItemsCommand = new Command(async () => await ExecuteRefreshItemsCommand());
+            RefreshItemsCommand = new Command(async () =>
+            {
+                try
+                {
+                    await ExecuteRefreshItemsCommand();
+                }
+                catch
+                {
+                    // The spinner is already stopped and the list stays as it was.
+                }
+            });
         }
 
         public async Task<bool> GetData(DateTime start, DateTime end)
