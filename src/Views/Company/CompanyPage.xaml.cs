@@ -45,10 +45,12 @@ public partial class CompanyPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(Error, await AppHelper.CheckError(ex), OK);
         }
     }
 

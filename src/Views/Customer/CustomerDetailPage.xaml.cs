@@ -112,6 +112,8 @@ public partial class CustomerDetailPage : ContentPage
         {
             isLoaded = false;
             isLoading = false; 
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
 
     }

@@ -55,10 +55,12 @@ public partial class CustomerNewPage : ContentPage
                 isLoading = false;
                 isLoaded = true;
             }
-        }catch 
+        }catch (Exception ex)
         {
             this.isLoaded = false;
             this.isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
     }
     /// <summary>

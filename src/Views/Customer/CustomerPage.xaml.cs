@@ -37,16 +37,16 @@ public partial class CustomerPage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
                 base.OnAppearing();
 
-                // Without a connection, the page is still marked loaded, so the list is not
-                // fetched again until something clears isLoaded.
+                // Without a connection, or when the fetch fails, the page stays unloaded, so the
+                // next appearance tries again.
                 if (AppHelper.IsInternetAvalaible())
                 {
                     BusyIndicator1.IsRunning = true;
-                    // LoadData swallows its own exceptions, so a failed fetch still ends with
-                    // isLoaded = true.
-                    await LoadData();
+                    // LoadData shows its own errors and returns false.
+                    loaded = await LoadData();
                     
                     BusyIndicator1.IsRunning = false;
                 }
@@ -58,7 +58,7 @@ public partial class CustomerPage : ContentPage
                 }
                 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -160,8 +160,9 @@ public partial class CustomerPage : ContentPage
 
             return true;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -31,6 +31,7 @@ public partial class DiscountPage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
 
                 base.OnAppearing();
 
@@ -38,7 +39,7 @@ public partial class DiscountPage : ContentPage
                 {
                     BusyIndicator1.IsRunning = true;
 
-                    await LoadData();
+                    loaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -50,7 +51,7 @@ public partial class DiscountPage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -135,8 +136,9 @@ public partial class DiscountPage : ContentPage
 
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -105,8 +105,10 @@ public partial class ExpenseSummaryPage : ContentPage
             // when an exception was caught.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -53,12 +53,13 @@ public partial class FormOfPaymentDetailPage : ContentPage
                 }
             }
         }
-        catch
+        catch (Exception ex)
         {
-            // Clearing both flags after a failure lets the next appearance try the load again; the
-            // exception is otherwise swallowed.
+            // Clearing both flags after a failure lets the next appearance try the load again.
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
     }
 

@@ -21,6 +21,7 @@ public partial class MessagePage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
                 base.OnAppearing();
 
                 if (Helpers.AppHelper.IsInternetAvalaible())
@@ -37,7 +38,7 @@ public partial class MessagePage : ContentPage
                     // Setting SelectedItem here raises SelectedIndexChanged, but isLoaded is still
                     // false, so no filter runs before the data is loaded.
                     PickerStatus.SelectedItem = vm.GetMessageStatu();
-                    await LoadData();
+                    loaded = await LoadData();
                     
                     BusyIndicator1.IsRunning = false;
                 }
@@ -48,7 +49,7 @@ public partial class MessagePage : ContentPage
                 }
 
                 isLoading = false;
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -156,9 +157,10 @@ public partial class MessagePage : ContentPage
 
 			return true;
 		}
-		catch
+		catch (Exception ex)
 		{
-			return false;
+		    await DisplayAlert(AppResources.Error, await Helpers.AppHelper.CheckError(ex), AppResources.OK);
+		    return false;
 		}
 	}
 

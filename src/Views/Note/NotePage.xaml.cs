@@ -41,6 +41,7 @@ public partial class NotePage : ContentPage
             if (!isLoading && !isLoaded)
             {
                 isLoading = true;
+                bool loaded = false;
 
                 // base.OnAppearing runs only on a pass that loads, not on every appearance.
                 base.OnAppearing();
@@ -49,9 +50,9 @@ public partial class NotePage : ContentPage
                 {
                     BusyIndicator1.IsRunning = true;
 
-                    // LoadData swallows its own exceptions and returns false, so a failed fetch
-                    // still falls through to mark the page loaded; the result is not checked here.
-                    await LoadData();
+                    // LoadData shows its own errors and returns false, so a failed fetch leaves
+                    // the page unloaded.
+                    loaded = await LoadData();
 
                     BusyIndicator1.IsRunning = false;
                 }
@@ -65,7 +66,7 @@ public partial class NotePage : ContentPage
 
                 // Set even when there was no connection, so the page is not fetched again on the
                 // next appearance until add, edit or an exception clears the flag.
-                isLoaded = true;
+                isLoaded = loaded;
             }
         }
         catch
@@ -166,8 +167,9 @@ public partial class NotePage : ContentPage
 
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

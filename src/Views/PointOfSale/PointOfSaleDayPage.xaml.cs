@@ -124,8 +124,10 @@ public partial class PointOfSaleDayPage : ContentPage
             // exception is thrown.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -107,9 +107,10 @@ public partial class PointOfSaleMonthPage : ContentPage
             }
             return true;
         }
-        catch
+        catch (Exception ex)
         {
             BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

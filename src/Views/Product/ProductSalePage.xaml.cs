@@ -107,10 +107,11 @@ public partial class ProductSalePage : ContentPage
 			}
 			return true;
 		}
-		catch
+		catch (Exception ex)
 		{
-
-			return false;
+		    BusyIndicator1.IsRunning = false;
+		    await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
+		    return false;
 		}
 	}
 

@@ -104,8 +104,10 @@ public partial class CustomerAppointmentPage : ContentPage
             // True is returned after a validation warning as well; only an exception gives false.
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

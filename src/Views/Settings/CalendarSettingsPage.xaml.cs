@@ -51,10 +51,12 @@ public partial class CalendarSettingsPage : ContentPage
                 isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             isLoaded = false;
             isLoading = false;
+            BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
     }
 

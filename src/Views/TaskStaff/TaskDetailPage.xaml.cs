@@ -107,13 +107,14 @@ public partial class TaskDetailPage : ContentPage
                 this.isLoaded = true;
             }
         }
-        catch
+        catch (Exception ex)
         {
             // Clearing both flags after a failure lets the next appearance run the whole load
             // again.
             this.isLoaded = false;
             this.isLoading = false;
             this.BusyIndicator1.IsRunning = false;
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
         }
     }
 
