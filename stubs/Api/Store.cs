@@ -131,12 +131,12 @@ public class Store
         }
     }
 
-    /// <summary>One row by Oid; a row that records another object's Oid (a sale's cash flow) is found by that Oid too.</summary>
+    /// <summary>One row by Oid.</summary>
     public object Get(Type type, object key)
     {
         lock (gate)
         {
-            var row = Find(type, key) ?? (type.GetProperty("ObjectOid") is { } p ? Table(type).Values.FirstOrDefault(r => key.Equals(p.GetValue(r))) : null);
+            var row = Find(type, key);
             return row == null ? null : Fill(Clone(row), 2);
         }
     }

@@ -33,7 +33,7 @@ public class PointOfSaleJobTests : IDisposable
         return s;
     }
 
-    async Task Shop()
+    async Task Shop(double? packageTax = null)
     {
         phone = await Session.SignInPaidAsync();
         var u = AuthenticationService.AuthenticatedUser;
@@ -44,7 +44,9 @@ public class PointOfSaleJobTests : IDisposable
         Add(new ProductStock { Oid = Guid.NewGuid(), IsActive = true, Company = co, Product = shampoo, Location = loc, OnHand = 5 });
         Add(new Service { Oid = groom, IsActive = true, Company = co, Name = "Grooming", SellPrice = 40, PriceType = 1 });
         Add(new ServiceProduct { Oid = Guid.NewGuid(), IsActive = true, Company = co, Service = groom, Product = shampoo, Quantity = 1 });
-        Add(new Package { Oid = pack, IsActive = true, Company = co, Name = "Spa Pack", SellPrice = 100, PriceType = 1, Expiry = 1 });
+        Guid? tax = packageTax == null ? null : Guid.NewGuid();
+        if (tax != null) Add(new Tax { Oid = tax.Value, IsActive = true, Company = co, Rate = packageTax.Value });
+        Add(new Package { Oid = pack, IsActive = true, Company = co, Name = "Spa Pack", SellPrice = 100, PriceType = 1, Expiry = 1, Tax = tax });
         Add(new PackageService { Oid = Guid.NewGuid(), IsActive = true, Company = co, Package = pack, Service = groom, Session = 3 });
         Add(new Voucher { Oid = Guid.NewGuid(), IsActive = true, Company = co, Name = "Gift Card", SellPrice = 50, PriceType = 1, Expiry = 2 });
         Add(new Discount { Oid = Guid.NewGuid(), IsActive = true, Company = co, Name = "Old", Value = 5, DiscountType = 3, Service = true, Expiry = DateTimeOffset.Now.AddDays(-1) });
@@ -58,6 +60,8 @@ public class PointOfSaleJobTests : IDisposable
     async Task<double?> Stock() => (await WebApiService.Client.GetProductStocksAsync(co, shampoo, loc, false, false, false)).Single().OnHand;
 
     List<object> Stored(string type) => api::Api.ApiServer.Store.List(api::Api.Store.TypeOf(type), [new("companyOid", co.ToString())]);
+
+    async Task<ICollection<CashFlow>> CashFlows(Guid sale) => await WebApiService.Client.GetCashFlowsAsync(co, null, null, sale, false, false);
 
     async Task<Sale> LastSale() => (await WebApiService.Client.GetSalesAsync(co, null, null, null, false, false, true)).OrderBy(s => s.RecordedOn).Last();
 
@@ -80,10 +84,20 @@ public class PointOfSaleJobTests : IDisposable
         Assert.Equal(1, await Stock());
         Assert.Equal(3, ((dynamic)Assert.Single(Stored("PackageCustomer"))).Session);
         Assert.Contains("LabelItems: \"4 Items\"", Do("tap CollectionViewItems[0]", "type EntryRecipientName Bob", "tap ToolbarItemSave", Ok));
-        Assert.Equal(50, ((dynamic)Assert.Single(Stored("VoucherItem"))).Remaining);
+        dynamic voucher = Assert.Single(Stored("VoucherItem"));
+        Assert.Equal((50.0, "Bob"), ((double)voucher.Remaining, (string)voucher.RecipientName));
         Assert.Contains($"LabelTotal: \"{203:C} {AppResources.Total}\"", phone.Screen);
         Assert.Equal(customer, (await LastSale()).Customer);
         Assert.Equal([("Grooming", 5.0), ("Shampoo", 2.0)], Stored("SaleItem").Select(i => ((string)((dynamic)i).Item, (double)((dynamic)i).Discount)).Where(i => i.Item2 > 0).Order());
+    }
+
+    [Fact]
+    public async Task TaxIsTakenOnTheWholeLine()
+    {
+        await Shop(packageTax: 10);
+        Do("tap CollectionViewItems[3]", Yes, "type NumericEntryQuantity 2", "tap ToolbarItemSave", Ok);
+        dynamic line = Assert.Single(Stored("SaleItem"));
+        Assert.Equal((20.0, 220.0), ((double)line.TaxRate, (double)line.Total));
     }
 
     [Fact]
@@ -156,7 +170,7 @@ public class PointOfSaleJobTests : IDisposable
         Assert.Contains("== " + AppResources.Sale + " ==", Do(Yes));
         var done = (await WebApiService.Client.GetSalesAsync(co, null, null, sale, false, false, true)).Single();
         Assert.Equal((2, 45.0), (done.SaleStatusNavigation.Code, done.Paid!.Value));
-        Assert.Equal(40, (await WebApiService.Client.GetCashFlowAsync(sale)).Value);
+        Assert.Equal(40, Assert.Single(await CashFlows(sale)).Value);
         Assert.Equal(6, (await WebApiService.Client.GetAppointmentAsync(visit)).AppointmentStatus);
     }
 
@@ -194,7 +208,7 @@ public class PointOfSaleJobTests : IDisposable
     }
 
     [Fact]
-    public async Task VoidingTheOpenSaleReturnsStock()
+    public async Task VoidingASaleReturnsItsStockAndCancelsItsCashFlow()
     {
         await Shop();
         Assert.Contains(AppResources.SaleNoItem, Do("tap ToolbarItemVoid"));
@@ -205,6 +219,13 @@ public class PointOfSaleJobTests : IDisposable
         Assert.Contains("LabelItems: \"0 Items\"", Do(Ok));
         Assert.Equal(5, await Stock());
         Assert.Equal(0, (await LastSale()).SaleStatusNavigation.Code);
+
+        NewSale();
+        Do("tap ToolbarItemPayment", "tap CollectionViewPayment[0]", Yes, "back", "back");
+        var paid = (await LastSale()).Oid;
+        Assert.Equal(10, Assert.Single(await CashFlows(paid)).Value);
+        Do("tap ToolbarItemVoid", Yes);
+        Assert.Empty(await CashFlows(paid));
     }
 
     [Fact]
