@@ -77,6 +77,12 @@ public class ExpenseTaskJobTests
 
         Assert.Contains(AppResources.PeriodEndLess, Alert(phone, $"date DatePickerEnd {First.AddDays(-1):yyyy-MM-dd}"));
         Assert.Contains(AppResources.PeriodNotGreater, Alert(phone, $"date DatePickerEnd {First.AddDays(46):yyyy-MM-dd}"));
+
+        // Monthly copies of an expense due on the 31st fall on the 31st again after a short month.
+        var lastOfJanuary = new DateTime(Today.Year, 1, 31);
+        AddExpense(phone, "Rent", "50", lastOfJanuary, "Monthly", "2 times");
+        var copies = await WebApiService.Client.GetExpensesAsync(AuthenticationService.AuthenticatedUser.Company, lastOfJanuary, lastOfJanuary.AddMonths(2), null, null, null, null, null, null, false, false);
+        Assert.Equal([lastOfJanuary, lastOfJanuary.AddMonths(1), lastOfJanuary.AddMonths(2)], copies.Where(x => x.Value == 50).Select(x => x.DueDate!.Value.Date).Order());
     }
 
     [Fact]
