@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Dorrimex.Maui.Tests;
 
-// Customers and pets jobs (jobs.md §2.5, §2.6) on the real pages, signed in to a paid account.
+// Customers and pets jobs on the real pages, signed in to a paid account.
 // PetDetailPage builds its UI in code without names, so its fields go by screen number:
 // #1 Save, #2 Delete, #3 Name, #4 Breed, #5 Type, #6 Customer, #7 Color, #8 Birthday, #9 Gender.
 [Collection("AppState")]

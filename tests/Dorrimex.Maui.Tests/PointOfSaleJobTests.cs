@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Dorrimex.Maui.Tests;
 
-// Point of sale jobs (jobs.md §2.4) on the real pages, signed in to a paid account. The catalogue rows no page
+// Point of sale jobs on the real pages, signed in to a paid account. The catalogue rows no page
 // of the app creates (service products, packages, vouchers, a discount for services only) are the back office's
 // part: put in the stand-in's store. Catalogue on the Sale page: [0] Gift Card, [1] Grooming, [2] Shampoo, [3] Spa Pack.
 [Collection("AppState")]

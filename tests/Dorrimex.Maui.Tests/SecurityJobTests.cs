@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Dorrimex.Maui.Tests;
 
-// Sign in, account and profile jobs (notes/jobs.md §2.1, §5) on the device's pages.
+// Sign in, account and profile jobs on the device's pages.
 [Collection("AppState")]
 public class SecurityJobTests
 {
