@@ -28,17 +28,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = AppResources.Audit;
             Audits = [];
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }     
 
         /// <summary>

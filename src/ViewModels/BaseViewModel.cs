@@ -23,6 +23,21 @@ namespace Dorrimex.Maui.ViewModels
             set => SetProperty(ref title, value); 
         }
 
+        /// <summary>
+        /// A pull-to-refresh command. A failed reload leaves the list as it was instead of
+        /// escaping the command; the refresh itself stops the spinner.
+        /// </summary>
+        protected static Command RefreshCommand(Func<Task> refresh) => new(async () =>
+        {
+            try
+            {
+                await refresh();
+            }
+            catch
+            {
+            }
+        });
+
         private int cursorPosition;
         public int CursorPosition
         {

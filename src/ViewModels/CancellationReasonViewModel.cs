@@ -17,17 +17,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = AppResources.CancellationReasons;
             CancellationReasons = [];
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public async Task<bool> GetData()

@@ -35,28 +35,8 @@ public class CustomerDetailViewModel : BaseViewModel, IQueryAttributable
 
     public CustomerDetailViewModel()
     {
-        RefreshNotesCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshNotesCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
-        RefreshPetsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshPetsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshNotesCommand = RefreshCommand(ExecuteRefreshNotesCommand);
+        RefreshPetsCommand = RefreshCommand(ExecuteRefreshPetsCommand);
 
     }
     /// <summary>

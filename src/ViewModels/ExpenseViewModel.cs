@@ -20,17 +20,7 @@ public class ExpenseViewModel : BaseViewModel
         Title = Resources.Strings.AppResources.Expenses;
         Expenses = new List<Expense>();
 
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     public bool GetExpenseStatus()

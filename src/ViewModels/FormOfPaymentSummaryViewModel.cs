@@ -13,17 +13,7 @@ public class FormOfPaymentSummaryViewModel : BaseViewModel
     {
         Title = Resources.Strings.AppResources.FormOfPaymentSummary;
 
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     public async Task<bool> GetData(DateTime start, DateTime end)

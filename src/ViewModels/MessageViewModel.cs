@@ -19,17 +19,7 @@ public class MessageViewModel : BaseViewModel
         Title = Resources.Strings.AppResources.Messages;
         Messages = new List<Message>();
 
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     public bool GetMessageStatus()

@@ -33,17 +33,7 @@ namespace Dorrimex.Maui.ViewModels
             Customers = [];
 
             // Command Initialization
-            RefreshNotesCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshNotesCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshNotesCommand = RefreshCommand(ExecuteRefreshNotesCommand);
         }
         #endregion
 

@@ -18,17 +18,7 @@ namespace Dorrimex.Maui.ViewModels
             Pets = new List<Pet>();
 
             // Command Initialization
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
         #endregion
         #region Methods

@@ -21,17 +21,7 @@ namespace Dorrimex.Maui.ViewModels
         public PointOfSaleFinishViewModel()
         {
             Title = AppResources.Payment;
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

@@ -21,17 +21,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = AppResources.SaleHistory;
             Sales = new List<Sale>();
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public async Task<bool> GetData(DateTime start, DateTime end)

@@ -20,17 +20,7 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Payments;
             SalePayments = new();
 
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

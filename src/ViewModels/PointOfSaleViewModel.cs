@@ -24,17 +24,7 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Sale;
             SaleItems = new List<SaleItem>();
 
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public void ApplyQueryAttributes(IDictionary<string, object> query)

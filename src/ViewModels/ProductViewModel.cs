@@ -19,17 +19,7 @@ public class ProductViewModel : BaseViewModel
     {
         Title = AppResources.Products;
         Products = new List<Product>();
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     /// <summary>

@@ -19,17 +19,7 @@ public class RoleViewModel : BaseViewModel
     {
         Title = AppResources.Roles;
         Roles = new List<Role>();
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     /// <summary>

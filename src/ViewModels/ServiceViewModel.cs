@@ -19,17 +19,7 @@ public class ServiceViewModel : BaseViewModel
     {
         Title = AppResources.Services;
         Services = new List<Service>();
-        RefreshItemsCommand = new Command(async () =>
-        {
-            try
-            {
-                await ExecuteRefreshItemsCommand();
-            }
-            catch
-            {
-                // The spinner is already stopped and the list stays as it was.
-            }
-        });
+        RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
     }
 
     /// <summary>

@@ -9,17 +9,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = Resources.Strings.AppResources.States;
             States = new List<State>();
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
         public List<State> States { get; set; }
         public Command RefreshItemsCommand { get; set; }

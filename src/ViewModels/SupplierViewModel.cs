@@ -8,17 +8,7 @@ namespace Dorrimex.Maui.ViewModels
         {
             Title = Resources.Strings.AppResources.Suppliers;
             Suppliers = new List<Supplier>();
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
         public List<Supplier> Suppliers { get; set; }
         public Command RefreshItemsCommand { get; set; }

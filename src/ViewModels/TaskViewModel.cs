@@ -20,17 +20,7 @@ namespace Dorrimex.Maui.ViewModels
             Title = AppResources.Tasks;
             Tasks = new List<TaskStaff>();
 
-            RefreshItemsCommand = new Command(async () =>
-            {
-                try
-                {
-                    await ExecuteRefreshItemsCommand();
-                }
-                catch
-                {
-                    // The spinner is already stopped and the list stays as it was.
-                }
-            });
+            RefreshItemsCommand = RefreshCommand(ExecuteRefreshItemsCommand);
         }
 
         public async Task<bool> GetData(DateTime start, DateTime end)
