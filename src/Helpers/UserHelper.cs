@@ -86,7 +86,8 @@ namespace Dorrimex.Maui.Helpers
 		{
 			try
 			{
-				return Preferences.Get("password", string.Empty);
+				// The stored password hash signs in on its own, so it is kept in secure storage.
+				return SecureStorage.Default.GetAsync("password").GetAwaiter().GetResult() ?? string.Empty;
 			}
 			catch
 			{
@@ -98,7 +99,8 @@ namespace Dorrimex.Maui.Helpers
 		{
 			try
 			{
-				Preferences.Set("password", email);
+				SecureStorage.Default.SetAsync("password", email).GetAwaiter().GetResult();
+				Preferences.Remove("password");
 				return true;
 			}
 			catch

@@ -26,9 +26,9 @@ namespace NorroLor {
         [JsonProperty("operation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public int Operation { get; set; }
         // Navigation properties
-        [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("companyNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
-        [JsonProperty("staffNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("staffNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Staff StaffNavigation { get; set; }
         [JsonProperty("payrolls", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public ICollection<Payroll> Payrolls { get; set; } // Nullable collection
@@ -66,7 +66,7 @@ namespace NorroLor {
         // Navigation properties
         [JsonProperty("commissionTypeNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public CalculationType CommissionTypeNavigation { get; set; }
-        [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("companyNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
         [JsonProperty("commissionGroupItems", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public ICollection<CommissionGroupItem> CommissionGroupItems { get; set; } // Nullable collection
@@ -104,11 +104,11 @@ namespace NorroLor {
         [JsonProperty("operation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public int Operation { get; set; }
         // Navigation properties
-        [JsonProperty("commissionGroupNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("commissionGroupNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public CommissionGroup CommissionGroupNavigation { get; set; }
-        [JsonProperty("commissionTypeNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("commissionTypeNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public CalculationType CommissionTypeNavigation { get; set; }
-        [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("companyNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
         [JsonProperty("packageNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Package PackageNavigation { get; set; }
@@ -138,9 +138,9 @@ namespace NorroLor {
         [JsonProperty("operation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
         public int Operation { get; set; }
         // Navigation properties
-        [JsonProperty("companyNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("companyNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public Company CompanyNavigation { get; set; }
-        [JsonProperty("saleItemNavigation", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("saleItemNavigation", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public SaleItem SaleItemNavigation { get; set; }
     }
 }

@@ -195,6 +195,43 @@ public class CalendarJobTests
     }
 
     [Fact]
+    public async Task SavingAnUnchangedAppointmentAwayFromUtcKeepsItsTimeLengthAndAllDayAndSendsNoNotice()
+    {
+        string? zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            await StartAsync();
+            using var _ = phone;
+            string day = $"{DateTime.Today.AddDays(1):yyyy-MM-dd}";
+            await Book(DateTime.Today.AddDays(1).AddHours(10), user.Oid);
+            await Notify(NotificationTypeEnum.AppointmentUpdated);
+            int Updates() => api::Api.ApiServer.Store.Notifications.Count(n => n.Detail == "AppointmentUpdated");
+            int updates = Updates();
+            phone.Do("go Calendar");
+            phone.Do($"tap Schedule1 {day} 10:05");
+            phone.Do("tap ToolbarItemSave");
+            Assert.Contains($"{day} 10:00-10:30 Ann | Bath | Bob", phone.Do("answer OK"));
+            Assert.Equal(updates, Updates());
+
+            // An all-day appointment opens as all day, so saving it again keeps its end.
+            Assert.Contains("\"30 minutes\"", phone.Do($"tap Schedule1 {day} 10:05"));
+            phone.Do("pick ComboBoxDuration \"All day\"");
+            phone.Do("tap ToolbarItemSave");
+            phone.Do("answer OK");
+            Assert.Contains("\"All day\"", phone.Do($"tap Schedule1 {day} 10:05"));
+            phone.Do("tap ToolbarItemSave");
+            Assert.Contains($"{day} 10:00-23:59 Ann | Bath | Bob", phone.Do("answer OK"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public async Task QuickAddedCustomerCanBeChosenOnTheBookingPage()
     {
         await StartAsync();
@@ -207,6 +244,7 @@ public class CalendarJobTests
         var screen = phone.Do("answer OK");
         Assert.IsType<AppointmentDetailPage>(phone.Page);
         Assert.Contains("ComboBoxCustomer (Customer): \"\" (pick: Bob, Cleo)", screen);
+        Assert.Null((await WebApiService.Client.GetCustomersAsync(user.Company)).Single(c => c.Name == "Cleo").Birthday);
     }
 
     [Fact]

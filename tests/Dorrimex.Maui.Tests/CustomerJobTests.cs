@@ -90,6 +90,8 @@ public class CustomerJobTests
         phone.Do("go Customers");
         Assert.Contains(AppResources.SaveSuccess, Do(phone, "tap CollectionView1[0]", "type EntryPhone 555-0202", "tap ToolbarItemSave"));
         Assert.Contains("[0] AL | Ann Lee | Email not set. | Mobile not set. | 555-0202", phone.Do("answer OK"));
+        // Saved without a birthday, she still has none.
+        Assert.Null((await WebApiService.Client.GetCustomersAsync(Company)).Single(c => c.Name == "Ann Lee").Birthday);
 
         Assert.Contains(AppResources.DeleteSuccess, Do(phone, "swipe CollectionView1[0]", "answer Yes"));
         Assert.Contains("CollectionView1: 1 rows\n  [0] BS | Bob Stone", phone.Do("answer OK"));

@@ -4,6 +4,7 @@ using Dorrimex.Maui.Resources.Strings;
 using Dorrimex.Maui.ViewModels;
 using Dorrimex.Maui.Views.Company;
 using Dorrimex.Maui.Views.Security;
+using Microsoft.Maui.Storage;
 using NorroLor;
 using Xunit;
 
@@ -56,6 +57,8 @@ public class SecurityJobTests
     public async Task RememberedSignInSignsInAgainAtTheNextStart()
     {
         using var phone = await Session.SignInPaidAsync();
+        // The remembered password hash is kept in secure storage, not in the plain preferences.
+        Assert.Equal("", Preferences.Get("password", ""));
         // Meanwhile the user's role loses the right to see customers: the next start signs in anew with it.
         var user = AuthenticationService.AuthenticatedUser;
         var role = new Role { Oid = Guid.NewGuid(), IsActive = true, Company = user.Company, Name = "Desk" };

@@ -1,4 +1,5 @@
 extern alias api;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using DeviceHost;
@@ -38,6 +39,13 @@ public class SettingsJobTests
         var role = new Role { Oid = Guid.NewGuid(), Company = AuthenticationService.AuthenticatedUser.Company, Name = name };
         await new RoleDetailViewModel().New(role);
         return role.Oid;
+    }
+
+    // Points the app at another server address, as WebApiService reads it when it builds its client.
+    static void Connect(string? url)
+    {
+        Environment.SetEnvironmentVariable("API_BASE_URL", url);
+        typeof(WebApiService).GetProperty("NorroLorClient", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, null);
     }
 
     static Phone SignIn(string email, string password)
@@ -163,6 +171,18 @@ public class SettingsJobTests
         using var phone = await Session.SignInPaidAsync();
         await NewStaffAsync("Cid", $"{Guid.NewGuid():N}@shop.test", await NewRoleAsync("Groomer"), "111111");
         phone.Do("go Settings");
+        string? server = Environment.GetEnvironmentVariable("API_BASE_URL");
+        Connect("http://127.0.0.1:9/");
+        try
+        {
+            Assert.Contains($"alert: {Error} | {NoInternet} [OK]", phone.Do($"tap \"{Staffs}\""));
+        }
+        finally
+        {
+            Connect(server);
+        }
+        phone.Do("answer OK");
+        phone.Do("back");
         Assert.Contains("CollectionView1: 2 rows", phone.Do($"tap \"{Staffs}\""));
         Assert.Contains("[0] C | Cid", phone.Do("type search Ci"));
         Assert.Contains("== Cid ==", phone.Do("tap search[0]"));

@@ -150,11 +150,11 @@ public partial class AppointmentDetailPage : ContentPage
                     BusyIndicator1.IsRunning = true;
                     var viewModel = BindingContext as AppointmentDetailViewModel;
 
-                    // The picked date and time are stored as wall-clock values with offset zero,
-                    // not converted from local time. For example, 14:30 is saved as 14:30+00:00,
-                    // and ToUniversalTime below keeps the same instant.
+                    // The picked date and time are stored with the device's offset on that date,
+                    // as every reader takes them back through LocalDateTime; ToUniversalTime below
+                    // gives the same instant in UTC.
                     var start = new DateTimeOffset(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day,TimePickerStart.Time.Value.Hours,
-                        TimePickerStart.Time.Value.Minutes, 0, TimeSpan.Zero);
+                        TimePickerStart.Time.Value.Minutes, 0, TimeZoneInfo.Local.GetUtcOffset(DatePickerDate.Date.Value.Date + TimePickerStart.Time.Value));
 
                     var end = SetEndTime();
 
@@ -224,8 +224,8 @@ public partial class AppointmentDetailPage : ContentPage
                         viewModel.Appointment.StaffNavigation = staff;
                         viewModel.Appointment.ServiceNavigation = service;
 
-                        // lastDate holds the local start while Start carries offset zero, so the
-                        // comparison is made against that offset-zero value.
+                        // lastDate holds the local start and Start carries the local offset, so an
+                        // unchanged date compares equal.
                         if (viewModel.Appointment.Start != lastDate)
                         {
                             lastDate = viewModel.Appointment.Start.LocalDateTime;
@@ -518,8 +518,8 @@ public partial class AppointmentDetailPage : ContentPage
 
             GetEndTime(new DateTime(viewModel.Appointment.Start.LocalDateTime.Year, viewModel.Appointment.Start.LocalDateTime.Month, viewModel.Appointment.Start.LocalDateTime.Day,
                                 viewModel.Appointment.Start.LocalDateTime.Hour, viewModel.Appointment.Start.LocalDateTime.Minute, viewModel.Appointment.Start.LocalDateTime.Second),
-                new DateTime(viewModel.Appointment.End.Year, viewModel.Appointment.End.Month, viewModel.Appointment.End.Day,
-                                viewModel.Appointment.End.Hour, viewModel.Appointment.End.Minute, viewModel.Appointment.End.Second),
+                new DateTime(viewModel.Appointment.End.LocalDateTime.Year, viewModel.Appointment.End.LocalDateTime.Month, viewModel.Appointment.End.LocalDateTime.Day,
+                                viewModel.Appointment.End.LocalDateTime.Hour, viewModel.Appointment.End.LocalDateTime.Minute, viewModel.Appointment.End.LocalDateTime.Second),
                 viewModel);
 
             return true;
@@ -617,13 +617,13 @@ public partial class AppointmentDetailPage : ContentPage
 
 
         return new DateTimeOffset(DatePickerDate.Date.Value.Year, DatePickerDate.Date.Value.Month, DatePickerDate.Date.Value.Day, timeSpan.Hours,
-                                      timeSpan.Minutes, timeSpan.Seconds, TimeSpan.Zero);
+                                      timeSpan.Minutes, timeSpan.Seconds, TimeZoneInfo.Local.GetUtcOffset(DatePickerDate.Date.Value.Date + new TimeSpan(timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds)));
     }
 
     /// <summary>
     /// The reverse of SetEndTime: it maps the stored length in minutes back to a duration item, for
-    /// example 75 minutes to _1Hour15Minute. A length that is not listed, including an AllDay span,
-    /// falls back to 15 minutes.
+    /// example 75 minutes to _1Hour15Minute. An end at 23:59:59 is AllDay; any other length that
+    /// is not listed falls back to 15 minutes.
     /// </summary>
     void GetEndTime(DateTime? start, DateTime? end, AppointmentDetailViewModel viewModel)
     {
@@ -686,6 +686,10 @@ public partial class AppointmentDetailPage : ContentPage
         else if (diff == 360)
         {
             selectedInterval = IntervalEnum._6Hours;
+        }
+        else if (end.Value.TimeOfDay == new TimeSpan(23, 59, 59))
+        {
+            selectedInterval = IntervalEnum.AllDay;
         }
         else
         {

@@ -138,7 +138,7 @@ public partial class CustomerDetailPage : ContentPage
         EntryEmail = CreateEntry("EntryEmail", "Customer.Email", 100, Keyboard.Email);
         EntryMobile = CreateEntry("EntryMobile", "Customer.Mobile", 25, Keyboard.Telephone);
         EntryPhone = CreateEntry("EntryPhone", "Customer.Phone", 25, Keyboard.Telephone);
-        DatePickerBirthday = new DatePicker { StyleId = "DatePickerBirthday" };
+        DatePickerBirthday = new DatePicker { StyleId = "DatePickerBirthday", Date = null };
         ComboBoxGender = CreateComboBox("ComboBoxGender", "Genders");
         ComboBoxMaritalStatus = CreateComboBox("ComboBoxMaritalStatus", "MaritalStatus");
         ComboBoxMessageType = CreateComboBox("ComboBoxMessageType", "MessageTypes");

@@ -68,7 +68,7 @@ public partial class CustomerDetailPage : ContentPage
                     ComboBoxMaritalStatus.SelectedItem = viewModel.GetMaritalStatu();
                     ComboBoxMessageType.SelectedItem = viewModel.GetMessageType();
 
-                    // Birthday is nullable; when it is null the picker keeps its own default date.
+                    // Birthday is nullable; when it is null the picker stays empty.
                     if (viewModel.Customer.Birthday != null)
                     {
                         // The stored value is a DateTimeOffset, so it is converted to local time
@@ -421,9 +421,9 @@ public partial class CustomerDetailPage : ContentPage
                             viewModel.Customer.City = city.Oid;
                         }
 
-                        // Birthday takes whatever date the picker shows, so a customer saved from
-                        // this page always ends up with a birthday value.
-                        viewModel.Customer.Birthday = DatePickerBirthday.Date;
+                        // Birthday takes the picker's date once one is in it; a picker left empty
+                        // keeps the birthday the customer has, or none.
+                        viewModel.Customer.Birthday = DatePickerBirthday.Date ?? viewModel.Customer.Birthday;
 
                         // An empty Oid marks a customer that has not been saved yet; it takes the
                         // create branch and gets its own Guid here, every other customer is

@@ -142,9 +142,9 @@ public partial class CustomerNewPage : ContentPage
                             model.Customer.ZipCode = string.Empty;
                         }
                         model.Customer.City = null;
-                        // The birthday always comes from the picker, so a saved customer always
-                        // has a birthday, even if none was entered.
-                        model.Customer.Birthday = DatePickerBirthday.Date;
+                        // The birthday comes from the picker once a date is in it; a picker left
+                        // empty keeps the birthday the customer has, or none.
+                        model.Customer.Birthday = DatePickerBirthday.Date ?? model.Customer.Birthday;
                         // An empty Oid marks a new customer: defaults, a fresh Oid, the creation
                         // time and the signed-in user's company are set before model.New, while an
                         // existing one goes through Update.

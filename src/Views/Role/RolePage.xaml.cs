@@ -148,10 +148,11 @@ public partial class RolePage : ContentPage
 
             return true;
         }
-        catch
+        catch (Exception ex)
         {
-            // Errors are swallowed. Callers get false and the bound list keeps its previous
+            // The error is shown; callers get false and the bound list keeps its previous
             // contents.
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -161,7 +161,7 @@ public partial class StaffPage
     }
 
     /// <summary>
-    /// Returns false instead of throwing, so callers continue as if loading finished.
+    /// Shows a failed load and returns false instead of throwing, so the page stays unloaded.
     /// </summary>
     async Task<bool> LoadData()
     {
@@ -170,8 +170,9 @@ public partial class StaffPage
             await (BindingContext as StaffViewModel).GetData();
             return true;
         }
-        catch
+        catch (Exception ex)
         {
+            await DisplayAlert(AppResources.Error, await AppHelper.CheckError(ex), AppResources.OK);
             return false;
         }
     }

@@ -314,15 +314,16 @@ public sealed partial class Phone : IDisposable
     }
 
     // The Essentials the app calls, given through MAUI's internal setters (the plain net10.0 build only throws).
-    sealed class Essentials(Phone phone) : IPreferences, IFileSystem, IShare, ILauncher, IConnectivity, IDeviceInfo, IDeviceDisplay
+    sealed class Essentials(Phone phone) : IPreferences, ISecureStorage, IFileSystem, IShare, ILauncher, IConnectivity, IDeviceInfo, IDeviceDisplay
     {
         readonly Dictionary<(string?, string), object?> preferences = new();
+        readonly Dictionary<string, string> secure = new();
         static readonly string root = Path.Combine(Path.GetTempPath(), "dorrimex-device");
 
         public static void Set(Phone phone)
         {
             var e = new Essentials(phone);
-            foreach (var (type, setter) in new[] { (typeof(Preferences), "SetDefault"), (typeof(FileSystem), "SetCurrent"),
+            foreach (var (type, setter) in new[] { (typeof(Preferences), "SetDefault"), (typeof(SecureStorage), "SetDefault"), (typeof(FileSystem), "SetCurrent"),
                 (typeof(Share), "SetDefault"), (typeof(Launcher), "SetDefault"), (typeof(Connectivity), "SetCurrent"),
                 (typeof(DeviceInfo), "SetCurrent"), (typeof(DeviceDisplay), "SetCurrent") })
                 type.GetMethod(setter, BindingFlags.NonPublic | BindingFlags.Static)!.Invoke(null, new object[] { e });
@@ -335,6 +336,11 @@ public sealed partial class Phone : IDisposable
         public void Clear(string? sharedName) { lock (preferences) foreach (var k in preferences.Keys.Where(k => k.Item1 == sharedName).ToList()) preferences.Remove(k); }
         public void Set<T>(string key, T value, string? sharedName) { lock (preferences) preferences[(sharedName, key)] = value; }
         public T Get<T>(string key, T defaultValue, string? sharedName) { lock (preferences) return preferences.TryGetValue((sharedName, key), out var v) && v is T t ? t : defaultValue; }
+
+        public Task<string?> GetAsync(string key) { lock (secure) return Task.FromResult(secure.GetValueOrDefault(key)); }
+        public Task SetAsync(string key, string value) { lock (secure) secure[key] = value; return Task.CompletedTask; }
+        public bool Remove(string key) { lock (secure) return secure.Remove(key); }
+        public void RemoveAll() { lock (secure) secure.Clear(); }
 
         public string CacheDirectory => Directory.CreateDirectory(Path.Combine(root, "cache")).FullName;
         public string AppDataDirectory => Directory.CreateDirectory(Path.Combine(root, "data")).FullName;

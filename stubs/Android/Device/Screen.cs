@@ -67,7 +67,7 @@ public sealed partial class Phone
             case "go" when !Menu(): throw new InvalidOperationException("there is no menu here");
             case "go": Go(target).ContinueWith(g => { lock (Log) Log.Add("! " + g.Exception!.InnerException!.Message); }, TaskContinuationOptions.OnlyOnFaulted); break;
             case "scan": Scan(target); break;
-            case "restart": ((IWindow)Window).Destroying(); Launch(); break; // the app closed and opened again; Preferences stay
+            case "restart": ((IWindow)Window).Destroying(); Launch(); break; // the app closed and opened again; Preferences and SecureStorage stay
             default:
                 Render();
                 var t = Target(target);
@@ -354,7 +354,7 @@ public sealed partial class Phone
             case Entry { IsPassword: true } p: return $"\"{new string('*', p.Text?.Length ?? 0)}\"";
             case InputView i: return $"\"{i.Text}\"";
             case Picker p: return $"\"{(p.SelectedIndex < 0 ? "" : p.Items[p.SelectedIndex])}\" (pick: {Options(p.Items)})";
-            case DatePicker d: return d.Date?.ToString("yyyy-MM-dd");
+            case DatePicker d: return d.Date?.ToString("yyyy-MM-dd") ?? "";
             case TimePicker t: return t.Time?.ToString(@"hh\:mm");
             case Switch s: return s.IsToggled ? "[on]" : "[off]";
             case Image: return null;
