@@ -204,8 +204,9 @@ public class CalendarJobTests
         {
             await StartAsync();
             using var _ = phone;
-            string day = $"{DateTime.Today.AddDays(1):yyyy-MM-dd}";
-            await Book(DateTime.Today.AddDays(1).AddHours(10), user.Oid);
+            var tomorrow = DateTime.Today.AddDays(1);
+            string day = $"{tomorrow:yyyy-MM-dd}";
+            await Book(tomorrow.AddHours(10), user.Oid);
             await Notify(NotificationTypeEnum.AppointmentUpdated);
             int Updates() => api::Api.ApiServer.Store.Notifications.Count(n => n.Detail == "AppointmentUpdated");
             int updates = Updates();
